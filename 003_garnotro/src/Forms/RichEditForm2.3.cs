@@ -1,0 +1,33 @@
+using DevExpress.Export;
+using DevExpress.Office.Import.Word;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraPrinting;
+using DevExpress.XtraRichEdit;
+using DevExpress.XtraRichEdit.Model;
+using DevExpress.XtraRichEdit.Services;
+using garnotro.Helper;
+using RtfConverter;
+using System;
+using System.Windows.Forms;
+using TrIDLib;
+
+namespace garnotro.Forms
+{
+    public partial class RichEditForm2 : RibbonForm, IFileTypeOpener, IFileInfoLoaderCallbacks
+    {
+        /// <summary>
+        /// Relative path, so it resolves against the process working directory, not necessarily the
+        /// executable's folder; starting the viewer from elsewhere can leave dictionaries unfound.
+        /// </summary>
+        static string dictionaryInstallDir = @"lib\dictionaries";
+        /// <summary>
+        /// Each .dic needs its matching .aff in the same directory; the pair loads together.
+        /// </summary>
+        static String dic_en_us = "en.dic";
+        static String aff_en_us = "en.aff";
+        static String dic_nb = "nb.dic";
+        static String aff_nb = "nb.aff";
+        static String dic_nn = "nn.dic";
+        static String aff_nn = "nn.aff";
+    }
+}

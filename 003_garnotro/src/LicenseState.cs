@@ -1,0 +1,18 @@
+using Newtonsoft.Json;
+using TrIDLib;
+using garnotro.Helper;
+using DevExpress.Utils;
+
+namespace garnotro
+{
+    /// <summary>
+    /// Licensing status of the installed copy.
+    /// </summary>
+    public enum LicenseState
+    {
+        Trial,
+        Expired,
+        Registered
+    }
+
+}
