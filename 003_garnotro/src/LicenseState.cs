@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using TrIDLib;
 using garnotro.Helper;
 using DevExpress.Utils;
 

@@ -1,12 +1,9 @@
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.LookAndFeel.Helpers;
-using DevExpress.Skins;
 using DevExpress.Utils.Drawing;
 using DevExpress.Utils.Svg;
-using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.ViewInfo;
-using DevExpress.Utils.Menu;
 using DevExpress.LookAndFeel;
 
 namespace garnotro.Controls

@@ -1,4 +1,3 @@
-using DevExpress.XtraPdfViewer;
 using garnotro.Data;
 using garnotro.Util;
 using System.Windows.Forms;

@@ -1,5 +1,4 @@
 using garnotro.Util;
-using Microsoft.WindowsAPICodePack.Shell;
 using Microsoft.Win32;
 using System;
 using System.CodeDom;

@@ -6,7 +6,6 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
 using garnotro.Resources;
-using Microsoft.WindowsAPICodePack.Shell;
 using System.Runtime.InteropServices;
 
 namespace garnotro.Util

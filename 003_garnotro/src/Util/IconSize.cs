@@ -3,8 +3,6 @@ using System.Drawing.Imaging;
 using System.Windows;
 using garnotro.Hydra;
 using garnotro.Data;
-using Microsoft.WindowsAPICodePack.Shell;
-using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 
 namespace garnotro.Util
 {

@@ -1,0 +1,9 @@
+namespace garnotro.Update
+{
+    /// <summary>
+    /// The result of an update check.
+    /// </summary>
+    public class UpdateData
+    {
+    }
+}

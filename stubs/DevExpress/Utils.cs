@@ -1,0 +1,60 @@
+// Stand-in for DevExpress.Utils (appearance objects and shared enums) of the DevExpress WinForms suite.
+using System;
+using System.Drawing;
+
+namespace DevExpress.Utils
+{
+    public enum DefaultBoolean { True, False, Default }
+    public enum HorzAlignment { Default, Near, Center, Far }
+    public enum VertAlignment { Default, Top, Center, Bottom }
+    public enum WordWrap { Default, Wrap, NoWrap }
+
+    public class AppearanceOptions
+    {
+        public bool UseFont { get; set; }
+        public bool UseForeColor { get; set; }
+        public bool UseBackColor { get; set; }
+        public bool UseBorderColor { get; set; }
+        public bool UseTextOptions { get; set; }
+        public bool UseImage { get; set; }
+    }
+
+    public class TextOptions
+    {
+        public HorzAlignment HAlignment { get; set; }
+        public VertAlignment VAlignment { get; set; }
+        public WordWrap WordWrap { get; set; }
+
+        public StringFormat GetStringFormat()
+        {
+            var format = new StringFormat();
+            format.Alignment = HAlignment == HorzAlignment.Far ? StringAlignment.Far : HAlignment == HorzAlignment.Center ? StringAlignment.Center : StringAlignment.Near;
+            format.LineAlignment = VAlignment == VertAlignment.Top ? StringAlignment.Near : VAlignment == VertAlignment.Bottom ? StringAlignment.Far : StringAlignment.Center;
+            if (WordWrap != WordWrap.Wrap)
+                format.FormatFlags |= StringFormatFlags.NoWrap;
+            return format;
+        }
+    }
+
+    /// <summary>Colours and font of a control part; a change raises Changed so the owner repaints.</summary>
+    public class AppearanceObject
+    {
+        Font font;
+        Color foreColor, backColor, borderColor;
+        public event EventHandler Changed;
+        public AppearanceOptions Options { get; } = new AppearanceOptions();
+        public TextOptions TextOptions { get; } = new TextOptions();
+
+        public Font Font { get => font; set { font = value; Options.UseFont = true; OnChanged(); } }
+        public Color ForeColor { get => foreColor; set { foreColor = value; Options.UseForeColor = true; OnChanged(); } }
+        public Color BackColor { get => backColor; set { backColor = value; Options.UseBackColor = true; OnChanged(); } }
+        public Color BorderColor { get => borderColor; set { borderColor = value; Options.UseBorderColor = true; OnChanged(); } }
+
+        void OnChanged() => Changed?.Invoke(this, EventArgs.Empty);
+    }
+}
+
+namespace DevExpress.Utils.Frames { }
+namespace DevExpress.Utils.Menu { }
+namespace DevExpress.Skins { }
+namespace DevExpress.XtraPdfViewer { }
