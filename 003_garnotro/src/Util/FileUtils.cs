@@ -149,7 +149,8 @@ namespace garnotro.Util
         {
             try
             {
-                return Path.GetDirectoryName(GetCurrentProcessPath());
+                // The program's own folder: under Mono the process's main module is the runtime.
+                return AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
             }
             catch (Exception ex)
             {
