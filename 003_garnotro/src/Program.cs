@@ -4,6 +4,7 @@ using DevExpress.LookAndFeel.Helpers;
 using garnotro.Controls;
 using garnotro.Forms;
 using garnotro.Helper;
+using garnotro.Lic;
 using garnotro.Util;
 
 namespace garnotro
@@ -18,6 +19,7 @@ namespace garnotro
             MulticoreJitUtils.Initialize();
             Globals.LocalSettings = SettingsHelper.LoadLocalSettings();
             RecentDocumentsHelper.LoadRecentDocuments();
+            LicenseManager.Decide();
             LookAndFeelPainterHelper.UltraFlatPaintersFactory = owner => new MyUltraFlatLookAndFeelPainters(owner);
 
             Application.EnableVisualStyles();

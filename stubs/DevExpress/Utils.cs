@@ -21,7 +21,9 @@ namespace DevExpress.Utils
 
     public class TextOptions
     {
-        public HorzAlignment HAlignment { get; set; }
+        HorzAlignment hAlignment;
+        internal event EventHandler Changed;
+        public HorzAlignment HAlignment { get => hAlignment; set { hAlignment = value; Changed?.Invoke(this, EventArgs.Empty); } }
         public VertAlignment VAlignment { get; set; }
         public WordWrap WordWrap { get; set; }
 
@@ -45,6 +47,11 @@ namespace DevExpress.Utils
         public AppearanceOptions Options { get; } = new AppearanceOptions();
         public TextOptions TextOptions { get; } = new TextOptions();
 
+        public AppearanceObject()
+        {
+            TextOptions.Changed += (s, e) => OnChanged();
+        }
+
         public Font Font { get => font; set { font = value; Options.UseFont = true; OnChanged(); } }
         public Color ForeColor { get => foreColor; set { foreColor = value; Options.UseForeColor = true; OnChanged(); } }
         public Color BackColor { get => backColor; set { backColor = value; Options.UseBackColor = true; OnChanged(); } }
@@ -54,7 +61,41 @@ namespace DevExpress.Utils
     }
 }
 
-namespace DevExpress.Utils.Frames { }
+
+namespace DevExpress.Utils
+{
+    public class ToolTipControlInfo
+    {
+        public ToolTipControlInfo(object obj, string text) { Object = obj; Text = text; }
+        public object Object { get; }
+        public string Text { get; }
+    }
+
+    public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
+    {
+        public ToolTipControllerGetActiveObjectInfoEventArgs(System.Windows.Forms.Control control) { SelectedControl = control; }
+        public System.Windows.Forms.Control SelectedControl { get; }
+        public ToolTipControlInfo Info { get; set; }
+    }
+
+    public delegate void ToolTipControllerGetActiveObjectInfoEventHandler(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e);
+
+    /// <summary>Asks for the hovered control's tip through GetActiveObjectInfo and shows it.</summary>
+    public class ToolTipController : System.ComponentModel.Component
+    {
+        readonly System.Windows.Forms.ToolTip toolTip = new System.Windows.Forms.ToolTip();
+        public ToolTipController() { }
+        public ToolTipController(System.ComponentModel.IContainer container) { container?.Add(this); }
+        public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
+
+        internal void ShowFor(System.Windows.Forms.Control control)
+        {
+            var args = new ToolTipControllerGetActiveObjectInfoEventArgs(control);
+            GetActiveObjectInfo?.Invoke(this, args);
+            toolTip.SetToolTip(control, args.Info?.Text);
+        }
+    }
+}
 namespace DevExpress.Utils.Menu { }
 namespace DevExpress.Skins { }
 namespace DevExpress.XtraPdfViewer { }

@@ -1,5 +1,4 @@
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.ViewInfo;
 
 using System.Drawing.Text;

@@ -11,7 +11,6 @@ using DevExpress.Utils;
 using garnotro.Data;
 using garnotro.Helper;
 using garnotro.Misc;
-using DevExpress.Utils.Frames;
 using garnotro.Exiftool;
 using garnotro.Util;
 
@@ -498,6 +497,7 @@ namespace garnotro.Controls
         {
             LabelControl labelControl = new LabelControl();
             labelControl.MouseClick += new MouseEventHandler(labelControl_MouseClick);
+            labelControl.ToolTipController = toolTipController1;
 
             labelControl.LookAndFeel.UseDefaultLookAndFeel = false;
             labelControl.LookAndFeel.Style = DevExpress.LookAndFeel.LookAndFeelStyle.UltraFlat;
@@ -536,6 +536,7 @@ namespace garnotro.Controls
         {
             LabelControl labelControl = new LabelControl();
             labelControl.MouseClick += new MouseEventHandler(labelControl_MouseClick);
+            labelControl.ToolTipController = toolTipController1;
 
             labelControl.LookAndFeel.UseDefaultLookAndFeel = false;
             labelControl.LookAndFeel.Style = DevExpress.LookAndFeel.LookAndFeelStyle.UltraFlat;

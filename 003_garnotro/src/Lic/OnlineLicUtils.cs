@@ -11,6 +11,8 @@ namespace garnotro.Lic
 {
     internal class OnlineLicUtils
     {
+        /// <summary>The licence server's scheme and host (App.config LicenseServer).</summary>
+        static string LicenseServer => System.Configuration.ConfigurationManager.AppSettings["LicenseServer"] ?? "https://license.example";
 
 
 
@@ -155,7 +157,7 @@ namespace garnotro.Lic
         public async static Task<Tuple<int, string>> GetNewTrialLicense()
         {
             PassphraseType passphraseType = PassphraseType.NoLicense;
-            Tuple<bool, int, JObject> response = await doAsyncPostRequest("https://license.example/rd/garnotro4/reg/nl.php", passphraseType, null, 30000);
+            Tuple<bool, int, JObject> response = await doAsyncPostRequest(LicenseServer + "/rd/garnotro4/reg/nl.php", passphraseType, null, 30000);
             if (response.Item1)
             {
                 return new Tuple<int, string>(response.Item2, null);
@@ -214,7 +216,7 @@ namespace garnotro.Lic
         public async static Task<int> CheckTrialLicense()
         {
             PassphraseType passphraseType = PassphraseType.CheckTrial;
-            Tuple<bool, int, JObject> response = await doAsyncPostRequest("https://license.example/rd/garnotro4/reg/ct.php", passphraseType, null, 10000);
+            Tuple<bool, int, JObject> response = await doAsyncPostRequest(LicenseServer + "/rd/garnotro4/reg/ct.php", passphraseType, null, 10000);
             return response.Item2;
         }
 
@@ -223,7 +225,7 @@ namespace garnotro.Lic
         public async static Task<int> ActivateRegLicense(string key)
         {
             PassphraseType passphraseType = PassphraseType.ActivateLicense;
-            Tuple<bool, int, JObject> response = await doAsyncPostRequest("https://license.example/rd/garnotro4/reg/al.php", passphraseType, key, 30000);
+            Tuple<bool, int, JObject> response = await doAsyncPostRequest(LicenseServer + "/rd/garnotro4/reg/al.php", passphraseType, key, 30000);
             return response.Item2;
         }
 
@@ -232,7 +234,7 @@ namespace garnotro.Lic
         {
             PassphraseType passphraseType = PassphraseType.CheckActivation;
             string key = LicUtils.GetRegKeyWithDashes(licData);
-            Tuple<bool, int, JObject> response = await doAsyncPostRequest("https://license.example/rd/garnotro4/reg/ca.php", passphraseType, key, 10000);
+            Tuple<bool, int, JObject> response = await doAsyncPostRequest(LicenseServer + "/rd/garnotro4/reg/ca.php", passphraseType, key, 10000);
             return response.Item2;
         }
 
@@ -241,7 +243,7 @@ namespace garnotro.Lic
         {
             PassphraseType passphraseType = PassphraseType.DeactivateLicense;
             string key = LicUtils.GetRegKeyWithDashes(licData);
-            Tuple<bool, int, JObject> response = await doAsyncPostRequest("https://license.example/rd/garnotro4/reg/da.php", passphraseType, key, 30000);
+            Tuple<bool, int, JObject> response = await doAsyncPostRequest(LicenseServer + "/rd/garnotro4/reg/da.php", passphraseType, key, 30000);
             return response.Item2;
         }
 

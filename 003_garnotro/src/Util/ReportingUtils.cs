@@ -19,6 +19,9 @@ namespace garnotro.Util
         /// </summary>
         static List<FileOpen> fileOpens = new List<FileOpen>();
 
+        /// <summary>The crash-report server's scheme and host (App.config ReportServer).</summary>
+        static string ReportServer => System.Configuration.ConfigurationManager.AppSettings["ReportServer"] ?? "https://rd.vendor.example";
+
         public static bool RegisterErrorHandlers()
         {
             bool success = true;
@@ -96,7 +99,7 @@ namespace garnotro.Util
         public static async Task<bool> PostExceptionsToServer(Exception ex)
         {
             InnerReportedException reportedException = new InnerReportedException(ex);
-            string result = doPostRequest("https://rd.vendor.example/garnotro4/ex", reportedException, 3000);
+            string result = doPostRequest(ReportServer + "/garnotro4/ex", reportedException, 3000);
             // An empty string is what doPostRequest returns when the request threw before a reply
             // arrived.
             if (result == string.Empty)
