@@ -350,5 +350,3 @@ namespace DevExpress.Spreadsheet
         }
     }
 }
-
-namespace DevExpress.ClipboardSource.SpreadsheetML { }

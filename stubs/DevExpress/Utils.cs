@@ -76,6 +76,7 @@ namespace DevExpress.Utils
         public ToolTipControllerGetActiveObjectInfoEventArgs(System.Windows.Forms.Control control) { SelectedControl = control; }
         public System.Windows.Forms.Control SelectedControl { get; }
         public ToolTipControlInfo Info { get; set; }
+        public System.Drawing.Point ControlMousePosition => SelectedControl.PointToClient(System.Windows.Forms.Control.MousePosition);
     }
 
     public delegate void ToolTipControllerGetActiveObjectInfoEventHandler(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e);

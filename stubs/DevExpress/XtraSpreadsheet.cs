@@ -373,4 +373,68 @@ namespace DevExpress.XtraSpreadsheet.Commands
     }
 }
 
-namespace DevExpress.Utils.DPI { }
+namespace DevExpress.XtraSpreadsheet.UI
+{
+    using System.ComponentModel;
+    using DevExpress.XtraBars;
+    using DevExpress.XtraBars.Ribbon;
+
+    /// <summary>A bar button bound to one of the spreadsheet's commands by a SpreadsheetBarController.</summary>
+    public class SpreadsheetCommandBarButtonItem : BarButtonItem
+    {
+        protected SpreadsheetCommandBarButtonItem(SpreadsheetCommandId commandId, string caption)
+        {
+            CommandId = commandId;
+            Caption = caption;
+        }
+
+        public SpreadsheetCommandId CommandId { get; }
+    }
+
+    public class UndoItem : SpreadsheetCommandBarButtonItem { public UndoItem() : base(SpreadsheetCommandId.Undo, "Undo") { } }
+    public class RedoItem : SpreadsheetCommandBarButtonItem { public RedoItem() : base(SpreadsheetCommandId.Redo, "Redo") { } }
+    public class FileSaveItem : SpreadsheetCommandBarButtonItem { public FileSaveItem() : base(SpreadsheetCommandId.FileSave, "Save") { } }
+    public class FileSaveAsItem : SpreadsheetCommandBarButtonItem { public FileSaveAsItem() : base(SpreadsheetCommandId.FileSaveAs, "Save As") { } }
+    public class PrintItem : SpreadsheetCommandBarButtonItem { public PrintItem() : base(SpreadsheetCommandId.Print, "Print") { } }
+    public class PrintPreviewItem : SpreadsheetCommandBarButtonItem { public PrintPreviewItem() : base(SpreadsheetCommandId.PrintPreview, "Print Preview") { } }
+    public class ShowDocumentPropertiesFormItem : SpreadsheetCommandBarButtonItem { public ShowDocumentPropertiesFormItem() : base(SpreadsheetCommandId.ShowDocumentProperties, "Document Properties") { } }
+
+    /// <summary>Contextual pages shown while the selection is in a table, chart or pivot table; this workbook
+    /// model has none of these, so their pages stay hidden.</summary>
+    public class TableToolsRibbonPageCategory : RibbonPageCategory { }
+    public class ChartToolsRibbonPageCategory : RibbonPageCategory { }
+    public class PivotTableToolsRibbonPageCategory : RibbonPageCategory { }
+
+    /// <summary>Runs its items' commands on the control when clicked and sets their Enabled on each UpdateUI.</summary>
+    public class SpreadsheetBarController : Component
+    {
+        SpreadsheetControl control;
+
+        public SpreadsheetBarController(IContainer container) { container.Add(this); }
+
+        public List<SpreadsheetCommandBarButtonItem> BarItems { get; } = new List<SpreadsheetCommandBarButtonItem>();
+
+        public SpreadsheetControl Control
+        {
+            get => control;
+            set
+            {
+                control = value;
+                foreach (var item in BarItems)
+                    item.ItemClick += (s, e) => control.CreateCommand(item.CommandId).Execute();
+                control.UpdateUI += (s, e) => UpdateItems();
+                UpdateItems();
+            }
+        }
+
+        void UpdateItems()
+        {
+            foreach (var item in BarItems)
+            {
+                var state = new CommandUIState();
+                control.CreateCommand(item.CommandId).UpdateUIState(state);
+                item.Enabled = state.Enabled;
+            }
+        }
+    }
+}

@@ -80,6 +80,8 @@ namespace garnotro.Forms
         {
             switch (fileType.Category)
             {
+                case FileTypeCategory.Spreadsheet:
+                    return new SpreadsheetForm2(null);
                 default:
                     return null;
             }

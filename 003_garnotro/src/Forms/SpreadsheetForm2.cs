@@ -1,5 +1,4 @@
 using DevExpress.Spreadsheet;
-using DevExpress.Utils.DPI;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraSpreadsheet;
@@ -25,6 +24,7 @@ namespace garnotro.Forms
         public SpreadsheetForm2(DevExpress.XtraBars.Ribbon.RibbonControl parentRibbon)
         {
             InitializeComponent();
+            replaceSaveCommands();
             this.parentRibbon = parentRibbon;
 
             // The merge order sets where these items go when this ribbon merges into the parent.
