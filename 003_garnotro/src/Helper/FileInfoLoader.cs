@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using garnotro.Data;
 using garnotro.Exiftool;
 using garnotro.Util;
@@ -23,11 +24,19 @@ namespace garnotro.Helper
 
         public void Execute(string filePath, FileType fileType, bool loadGeneralInfo, bool loadExifToolInfo, bool loadExtraInfo)
         {
+            // A form receiving the info is called through its own handle, which keeps working across
+            // modal loops; other callers through the current synchronization context.
+            var control = callbacks as Control;
+            if (control != null && !control.IsHandleCreated)
+                _ = control.Handle;
             var context = SynchronizationContext.Current ?? new SynchronizationContext();
             Task.Run(() =>
             {
                 Data.FileInfo fileInfo = Load(filePath, fileType, loadGeneralInfo, loadExifToolInfo);
-                context.Post(state => callbacks.OnFileInfoLoaded(fileInfo), null);
+                if (control == null)
+                    context.Post(state => callbacks.OnFileInfoLoaded(fileInfo), null);
+                else if (!control.IsDisposed)
+                    control.BeginInvoke((Action)(() => callbacks.OnFileInfoLoaded(fileInfo)));
             });
         }
 

@@ -22,7 +22,10 @@ namespace garnotro.Helper
         {
             try
             {
-                Process.Start(url);
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    Process.Start(new ProcessStartInfo("xdg-open", "\"" + url + "\"") { UseShellExecute = false });
+                else
+                    Process.Start(url);
             }
             catch (Exception)
             { }

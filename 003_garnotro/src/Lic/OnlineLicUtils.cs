@@ -12,7 +12,7 @@ namespace garnotro.Lic
     internal class OnlineLicUtils
     {
         /// <summary>The licence server's scheme and host (App.config LicenseServer).</summary>
-        static string LicenseServer => System.Configuration.ConfigurationManager.AppSettings["LicenseServer"] ?? "https://license.example";
+        static readonly string LicenseServer = System.Configuration.ConfigurationManager.AppSettings["LicenseServer"] ?? "https://license.example";
 
 
 

@@ -20,7 +20,7 @@ namespace garnotro.Util
         static List<FileOpen> fileOpens = new List<FileOpen>();
 
         /// <summary>The crash-report server's scheme and host (App.config ReportServer).</summary>
-        static string ReportServer => System.Configuration.ConfigurationManager.AppSettings["ReportServer"] ?? "https://rd.vendor.example";
+        static readonly string ReportServer = System.Configuration.ConfigurationManager.AppSettings["ReportServer"] ?? "https://rd.vendor.example";
 
         public static bool RegisterErrorHandlers()
         {
