@@ -69,5 +69,22 @@ namespace garnotro.Forms
         public void DoShowHelpMeDecide()
         {
         }
+
+        /// <summary>
+        /// Opens the file in the inspector, which shows any file's bytes in every licence state.
+        /// </summary>
+        public void ShowInspector(string filePath)
+        {
+            var inspector = new InspectorForm { MdiParent = this };
+            if (inspector.OpenFile(filePath, FileType.FromExtension(System.IO.Path.GetExtension(filePath))) == FileOpenResult.True)
+            {
+                inspector.Show();
+            }
+            else
+            {
+                inspector.TearDown();
+                inspector.Dispose();
+            }
+        }
     }
 }
