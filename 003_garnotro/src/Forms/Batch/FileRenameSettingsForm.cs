@@ -173,8 +173,9 @@ namespace garnotro.Forms.Batch
 			try
 			{
 				fo.FrCounterStartValue = 1;
-				int.TryParse(counterStartEdit.Text, out int i);
-				fo.FrCounterStartValue = i;
+				// An empty or unparsable start keeps the default of 1.
+				if (int.TryParse(counterStartEdit.Text, out int i))
+					fo.FrCounterStartValue = i;
 			}
 			catch (Exception) { }
 			// Relies on the items being "0".."11" in order, so the index equals the chosen count.
