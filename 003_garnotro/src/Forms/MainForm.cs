@@ -56,10 +56,15 @@ namespace garnotro.Forms
 
         public void DoConvertFile()
         {
+            string filePath = (ActiveMdiChild as IFileTypeOpener)?.GetCurrentFilePath();
+            using (var form = new Batch.BatchConvertForm(null, filePath == null ? null : new[] { filePath }))
+                form.ShowDialog(this);
         }
 
         public void DoConvertMultipleFiles(string presetsFilePath)
         {
+            using (var form = new Batch.BatchConvertForm(presetsFilePath))
+                form.ShowDialog(this);
         }
 
         public void DoOpenFileExplorer(string initialPath = null)
