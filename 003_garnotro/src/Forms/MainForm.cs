@@ -76,12 +76,12 @@ namespace garnotro.Forms
         }
 
         /// <summary>The viewer form of a file type's category; null where the category has none.</summary>
-        static Form CreateViewer(FileType fileType)
+        Form CreateViewer(FileType fileType)
         {
             switch (fileType.Category)
             {
                 case FileTypeCategory.Spreadsheet:
-                    return new SpreadsheetForm2(null);
+                    return new SpreadsheetForm2(Ribbon);
                 default:
                     return null;
             }

@@ -50,6 +50,9 @@ namespace garnotro.Forms
             this.tableToolsDesignRibbonPage1 = new DevExpress.XtraBars.Ribbon.RibbonPage();
             this.chartsDesignRibbonPage1 = new DevExpress.XtraBars.Ribbon.RibbonPage();
             this.pivotTableAnalyzeRibbonPage1 = new DevExpress.XtraBars.Ribbon.RibbonPage();
+            this.tableToolsRibbonPageCategory1 = new DevExpress.XtraSpreadsheet.UI.TableToolsRibbonPageCategory();
+            this.chartToolsRibbonPageCategory1 = new DevExpress.XtraSpreadsheet.UI.ChartToolsRibbonPageCategory();
+            this.pivotTableToolsRibbonPageCategory1 = new DevExpress.XtraSpreadsheet.UI.PivotTableToolsRibbonPageCategory();
             ((System.ComponentModel.ISupportInitialize)(this.ribbonControl1)).BeginInit();
             this.SuspendLayout();
             //
@@ -121,6 +124,9 @@ namespace garnotro.Forms
             this.pivotTableAnalyzeRibbonPage1.Name = "pivotTableAnalyzeRibbonPage1";
             this.pivotTableAnalyzeRibbonPage1.Text = "Analyze";
             this.pivotTableAnalyzeRibbonPage1.Visible = false;
+            this.tableToolsRibbonPageCategory1.Pages.Add(this.tableToolsDesignRibbonPage1);
+            this.chartToolsRibbonPageCategory1.Pages.Add(this.chartsDesignRibbonPage1);
+            this.pivotTableToolsRibbonPageCategory1.Pages.Add(this.pivotTableAnalyzeRibbonPage1);
             //
             // ribbonControl1
             //
@@ -138,10 +144,11 @@ namespace garnotro.Forms
             this.ribbonControl1.Name = "ribbonControl1";
             this.ribbonControl1.Pages.AddRange(new DevExpress.XtraBars.Ribbon.RibbonPage[] {
             this.fileRibbonPage1,
-            this.homeRibbonPage1,
-            this.tableToolsDesignRibbonPage1,
-            this.chartsDesignRibbonPage1,
-            this.pivotTableAnalyzeRibbonPage1});
+            this.homeRibbonPage1});
+            this.ribbonControl1.PageCategories.AddRange(new DevExpress.XtraBars.Ribbon.RibbonPageCategory[] {
+            this.tableToolsRibbonPageCategory1,
+            this.chartToolsRibbonPageCategory1,
+            this.pivotTableToolsRibbonPageCategory1});
             this.ribbonControl1.Size = new System.Drawing.Size(1000, 112);
             this.ribbonControl1.StatusBar = this.ribbonStatusBar1;
             //
@@ -193,5 +200,8 @@ namespace garnotro.Forms
         private DevExpress.XtraBars.Ribbon.RibbonPage tableToolsDesignRibbonPage1;
         private DevExpress.XtraBars.Ribbon.RibbonPage chartsDesignRibbonPage1;
         private DevExpress.XtraBars.Ribbon.RibbonPage pivotTableAnalyzeRibbonPage1;
+        private DevExpress.XtraSpreadsheet.UI.TableToolsRibbonPageCategory tableToolsRibbonPageCategory1;
+        private DevExpress.XtraSpreadsheet.UI.ChartToolsRibbonPageCategory chartToolsRibbonPageCategory1;
+        private DevExpress.XtraSpreadsheet.UI.PivotTableToolsRibbonPageCategory pivotTableToolsRibbonPageCategory1;
     }
 }
