@@ -12,15 +12,15 @@ using Xunit;
 
 namespace Enterprise.Tests
 {
-    public class SpreadsheetTests : IDisposable, IFileOpenedCallbacks
+    public class SpreadsheetTests : IDisposable
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "sstests-" + Guid.NewGuid().ToString("N"));
-        readonly List<Form> forms = new List<Form>();
-        readonly List<(string Path, bool Error)> opened = new List<(string, bool)>();
+        readonly MainForm main = new MainForm();
         readonly string csv, xlsx;
 
         public SpreadsheetTests()
         {
+            main.Show();
             Directory.CreateDirectory(dir);
             csv = Path.Combine(dir, "a.csv");
             File.WriteAllText(csv, "name,qty\r\napple,3\r\n");
@@ -38,20 +38,15 @@ namespace Enterprise.Tests
 
         public void Dispose()
         {
-            forms.ForEach(f => f.Dispose());
+            main.Dispose();
             Directory.Delete(dir, true);
         }
 
-        public void FileOpenedCallback(Form form, string path, FileType type, bool error) => opened.Add((path, error));
-
+        /// <summary>Opens the file the way MainForm does once the licence allows viewing.</summary>
         SpreadsheetForm2 Open(string path, FileType type)
         {
-            var form = new SpreadsheetForm2(null);
-            forms.Add(form);
-            form.SetFileOpenCallbacks(this);
-            Assert.Equal(FileOpenResult.True, form.OpenFile(path, type));
-            form.Show();
-            return form;
+            main.OpenInViewer(path, type);
+            return main.MdiChildren.OfType<SpreadsheetForm2>().Last();
         }
 
         static DataGridView Grid(SpreadsheetForm2 form) => form.GetSpreadsheetControl().Controls.OfType<DataGridView>().Single();
@@ -81,8 +76,10 @@ namespace Enterprise.Tests
             Assert.False(b.IsModified());
             string broken = Path.Combine(dir, "c.xlsx");
             File.WriteAllText(broken, "not a workbook");
-            Open(broken, FileType.xlsx);
-            Assert.Equal(new[] { (csv, false), (xlsx, false), (broken, true) }, opened);
+            string caption = null;
+            TestEnvironment.WithDialog(() => Open(broken, FileType.xlsx), dialog => { caption = dialog.Text; dialog.Close(); });
+            Assert.Equal("Error", caption);
+            TestEnvironment.WaitFor(() => main.MdiChildren.Length == 2);
         }
 
         [Fact]

@@ -68,7 +68,16 @@ namespace garnotro.Forms
         {
             RecentDocumentsHelper.AddRecentDocument(filePath);
             ReportingUtils.AddFileOpen(filePath, fileType);
-            Form viewer = LicenseManager.AllowsViewing ? CreateViewer(fileType) : new RegisterToViewForm();
+            if (LicenseManager.AllowsViewing)
+                OpenInViewer(filePath, fileType);
+            else
+                OpenInChild(new RegisterToViewForm(), filePath, fileType);
+        }
+
+        /// <summary>Opens the file in the viewer of its category; a category with no viewer opens in the inspector.</summary>
+        internal void OpenInViewer(string filePath, FileType fileType)
+        {
+            Form viewer = CreateViewer(fileType);
             if (viewer == null)
                 ShowInspector(filePath);
             else
@@ -114,7 +123,8 @@ namespace garnotro.Forms
             if (!error)
                 return;
             XtraMessageBox.Show(string.Format(Resources.strings.FileOpenError, Path.GetFileName(filePath)), Resources.strings.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
-            form.Close();
+            // Closed once the open has returned, which may still be showing the form.
+            BeginInvoke(new Action(form.Close));
         }
 
         /// <summary>
