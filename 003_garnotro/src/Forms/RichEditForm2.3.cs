@@ -6,10 +6,8 @@ using DevExpress.XtraRichEdit;
 using DevExpress.XtraRichEdit.Model;
 using DevExpress.XtraRichEdit.Services;
 using garnotro.Helper;
-using RtfConverter;
 using System;
 using System.Windows.Forms;
-using TrIDLib;
 
 namespace garnotro.Forms
 {

@@ -5,8 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 using garnotro.Data;
 using garnotro.Misc;
-using garnotro.QuickLaunch;
-using WindowsFormsApplication1;
 using DevExpress.XtraLayout;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraRichEdit;
