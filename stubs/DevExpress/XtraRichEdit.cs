@@ -128,6 +128,11 @@ namespace DevExpress.XtraRichEdit
                 ScheduleFormat();
             };
             Box.SelectionChanged += (s, e) => { if (!loading) RaiseSelectionChanged(); };
+            Box.MouseWheel += (s, e) =>
+            {
+                if (ModifierKeys == Keys.Control)
+                    ActiveView.ZoomFactor = Math.Max(0.1f, Math.Min(5f, (float)Math.Round(ActiveView.ZoomFactor + Math.Sign(e.Delta) * 0.1f, 1)));
+            };
         }
 
         public event EventHandler SelectionChanged, DocumentLoaded, ContentChanged, ModifiedChanged, ZoomChanged, UpdateUI;

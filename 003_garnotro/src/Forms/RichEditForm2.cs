@@ -30,6 +30,7 @@ namespace garnotro.Forms
 		public RichEditForm2(RibbonControl parentRibbon)
 		{
 			this.InitializeComponent();
+			this.replaceSaveCommands();
 			this.parentRibbon = parentRibbon;
 			// MergeOrder places these items when this ribbon merges into the parent's ribbon.
 			// Lower values come first, and items sharing a value are grouped together.
