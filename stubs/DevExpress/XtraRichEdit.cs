@@ -69,8 +69,8 @@ namespace DevExpress.XtraRichEdit
             set
             {
                 if (zoomFactor == value) return;
+                control.ScaleFonts(value / zoomFactor);
                 zoomFactor = value;
-                control.Box.ZoomFactor = value;
                 control.RaiseZoomChanged();
             }
         }
@@ -219,12 +219,12 @@ namespace DevExpress.XtraRichEdit
         {
             loading = true;
             if (rtf != null)
+                SetRtf(ScaledRtf(rtf, ActiveView.ZoomFactor));
+            else
             {
-                Box.Rtf = rtf;
-                // The box reads the last paragraph's mark as one more line break.
-                if (Box.Text.EndsWith("\n")) { Box.Select(Box.TextLength - 1, 1); Box.SelectedText = ""; }
+                Box.Text = text.Replace("\r\n", "\n").Replace('\r', '\n');
+                if (ActiveView.ZoomFactor != 1) SetRtf(ScaledRtf(Box.Rtf, ActiveView.ZoomFactor));
             }
-            else Box.Text = text;
             Box.Select(0, 0);
             Box.ClearUndo();
             loading = false;
@@ -232,6 +232,26 @@ namespace DevExpress.XtraRichEdit
             Modified = false;
             DocumentLoaded?.Invoke(this, EventArgs.Empty);
             ScheduleFormat();
+        }
+
+        void SetRtf(string rtf)
+        {
+            Box.Rtf = rtf;
+            // The box reads the last paragraph's mark as one more line break.
+            if (Box.Text.EndsWith("\n")) { Box.Select(Box.TextLength - 1, 1); Box.SelectedText = ""; }
+        }
+
+        /// <summary>The box draws no zoom of its own: the view's zoom scales the font sizes it shows.</summary>
+        static string ScaledRtf(string rtf, float factor) =>
+            factor == 1 ? rtf : Regex.Replace(rtf, @"\\fs(\d+)", m => @"\fs" + Math.Max(1, (int)Math.Round(int.Parse(m.Groups[1].Value) * factor)));
+
+        internal void ScaleFonts(float factor)
+        {
+            int start = Box.SelectionStart, length = Box.SelectionLength;
+            loading = true;
+            SetRtf(ScaledRtf(Box.Rtf, factor));
+            Box.Select(start, length);
+            loading = false;
         }
 
         public void SaveDocument(string fileName, DocumentFormat format) => Save(fileName, format);
@@ -248,7 +268,7 @@ namespace DevExpress.XtraRichEdit
                         File.WriteAllText(fileName, string.Join("\r\n", paragraphs));
                         break;
                     case DocumentFormat.Rtf:
-                        File.WriteAllText(fileName, Box.Rtf, Encoding.Default);
+                        File.WriteAllText(fileName, ScaledRtf(Box.Rtf, 1 / ActiveView.ZoomFactor), Encoding.Default);
                         break;
                     case DocumentFormat.OpenXml:
                         SaveOpenXml(fileName, paragraphs);
@@ -394,8 +414,3 @@ namespace DevExpress.XtraRichEdit
     }
 }
 
-namespace DevExpress.XtraRichEdit.Model { }
-namespace DevExpress.Office.Import.Word { }
-namespace DevExpress.Export { }
-namespace DevExpress.XtraPrinting { }
-namespace DevExpress.Spreadsheet { }

@@ -1,9 +1,5 @@
-using DevExpress.Export;
-using DevExpress.Office.Import.Word;
 using DevExpress.XtraBars.Ribbon;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraRichEdit;
-using DevExpress.XtraRichEdit.Model;
 using DevExpress.XtraRichEdit.Services;
 using garnotro.Helper;
 using System;

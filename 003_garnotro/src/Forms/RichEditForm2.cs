@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using garnotro.Data;
 using garnotro.Misc;
 using DevExpress.XtraLayout;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraRichEdit;
 using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit.Commands;
