@@ -80,6 +80,8 @@ namespace garnotro.Forms
         {
             switch (fileType.Category)
             {
+                case FileTypeCategory.Text:
+                    return new RichEditForm2(null);
                 default:
                     return null;
             }
