@@ -142,6 +142,7 @@ namespace garnotro.Forms
         /// <summary>Shows the file's bytes in the inspector.</summary>
         public void ShowInspector(string filePath)
         {
+            OpenInChild(new InspectorForm(), filePath, FileType.FromExtension(Path.GetExtension(filePath)));
         }
 
         public bool IsMdiChildFullScreen()
@@ -178,10 +179,15 @@ namespace garnotro.Forms
 
         public void DoConvertFile()
         {
+            string filePath = (ActiveMdiChild as IFileTypeOpener)?.GetCurrentFilePath();
+            using (var form = new Batch.BatchConvertForm(null, filePath == null ? null : new[] { filePath }))
+                form.ShowDialog(this);
         }
 
         public void DoConvertMultipleFiles(string presetsFilePath)
         {
+            using (var form = new Batch.BatchConvertForm(presetsFilePath))
+                form.ShowDialog(this);
         }
 
         public void DoOpenFileExplorer(string initialPath = null)
