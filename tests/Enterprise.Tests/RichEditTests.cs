@@ -85,12 +85,7 @@ namespace Enterprise.Tests
         static Action<Form> Click(string textOrName) =>
             f => ((IButtonControl)All(f).First(c => c is IButtonControl && (c.Text == textOrName || c.Name == textOrName))).PerformClick();
 
-        /// <summary>Types the path into the save dialog's file name box and saves.</summary>
-        static Action<Form> SaveTo(string path) => f =>
-        {
-            All(f).Where(c => c.GetType() == typeof(ComboBox)).Last().Text = path;
-            Click("Save")(f);
-        };
+        static Action<Form> SaveTo(string path) => f => TestEnvironment.AnswerFileDialog(f, path);
 
         [Fact]
         public void OpensTextRtfAndDocx()
