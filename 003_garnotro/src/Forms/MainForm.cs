@@ -89,6 +89,8 @@ namespace garnotro.Forms
         {
             switch (fileType.Category)
             {
+                case FileTypeCategory.Text:
+                    return new RichEditForm2(Ribbon);
                 case FileTypeCategory.Spreadsheet:
                     return new SpreadsheetForm2(Ribbon);
                 default:

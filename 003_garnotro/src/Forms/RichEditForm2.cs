@@ -5,10 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using garnotro.Data;
 using garnotro.Misc;
-using garnotro.QuickLaunch;
-using WindowsFormsApplication1;
 using DevExpress.XtraLayout;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraRichEdit;
 using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit.Commands;
@@ -32,6 +29,7 @@ namespace garnotro.Forms
 		public RichEditForm2(RibbonControl parentRibbon)
 		{
 			this.InitializeComponent();
+			this.replaceSaveCommands();
 			this.parentRibbon = parentRibbon;
 			// MergeOrder places these items when this ribbon merges into the parent's ribbon.
 			// Lower values come first, and items sharing a value are grouped together.
