@@ -29,6 +29,8 @@ namespace Enterprise.Tests
                 var context = await contextTask;
                 Assert.Equal("GET", context.Request.HttpMethod);
                 Assert.Equal("/ping?x=1", context.Request.Url.PathAndQuery);
+                context.Response.KeepAlive = false;
+                context.Response.ContentLength64 = 0;
                 context.Response.Close();
                 Assert.Equal(0, await run);
             }

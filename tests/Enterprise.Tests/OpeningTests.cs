@@ -70,13 +70,20 @@ namespace Enterprise.Tests
                 string status = null;
                 TestEnvironment.WithDialog(() => ((SimpleButton)child.Controls.Find("registerButton", true).Single()).PerformClick(), dialog =>
                 {
-                    var activation = (ActivationForm)dialog;
-                    activation.Controls["keyEdit"].Text = key;
-                    var activated = activation.ActivateAsync();
-                    TestEnvironment.WaitFor(() => activated.IsCompleted);
-                    Assert.False(activated.Result);
-                    status = activation.Controls["statusLabel"].Text;
-                    activation.Close();
+                    dialog.Controls["keyEdit"].Text = key;
+                    ((SimpleButton)dialog.Controls["activateButton"]).PerformClick();
+                    // The dialog's own loop runs the activation; its answer ends up in the status label.
+                    var poll = new Timer { Interval = 50 };
+                    poll.Tick += (s, e) =>
+                    {
+                        status = dialog.Controls["statusLabel"].Text;
+                        if (status.Length > 0 && dialog.Controls["activateButton"].Enabled)
+                        {
+                            poll.Dispose();
+                            dialog.Close();
+                        }
+                    };
+                    poll.Start();
                 });
                 Assert.Equal(expected, status);
                 Assert.Equal(licence, LicUtils.LoadLicenseFileData());

@@ -13,22 +13,19 @@ using Wp = DocumentFormat.OpenXml.Wordprocessing;
 
 namespace Enterprise.Tests
 {
-    public class RichEditTests
+    public class RichEditTests : IDisposable
     {
-        class Host : IFileOpenedCallbacks
-        {
-            public readonly List<bool> Errors = new List<bool>();
-            public void FileOpenedCallback(Form form, string filePath, FileType fileType, bool error) => Errors.Add(error);
-        }
+        readonly MainForm main = new MainForm();
 
-        static readonly Host host = new Host();
+        public RichEditTests() => main.Show();
 
-        static RichEditForm2 Open(string path, FileType type)
+        public void Dispose() => main.Dispose();
+
+        /// <summary>Opens the file the way MainForm does once the licence allows viewing.</summary>
+        RichEditForm2 Open(string path, FileType type)
         {
-            var form = new RichEditForm2(null);
-            form.Show();
-            form.SetFileOpenCallbacks(host);
-            Assert.Equal(FileOpenResult.True, form.OpenFile(path, type));
+            main.OpenInViewer(path, type);
+            var form = main.MdiChildren.OfType<RichEditForm2>().Last();
             TestEnvironment.WaitFor(() => Item(form, "barStaticItem1").Caption != null);
             return form;
         }
@@ -100,7 +97,6 @@ namespace Enterprise.Tests
                     Assert.Equal(text, Box(form).Text);
                     Assert.Equal(name, form.Text);
                     Assert.False(form.IsModified());
-                    Assert.False(host.Errors.Last());
                 }
         }
 
@@ -109,9 +105,10 @@ namespace Enterprise.Tests
         {
             string path = Path.Combine(TestEnvironment.NewFolder(), "broken.docx");
             File.WriteAllText(path, "not a Word file");
-            int before = host.Errors.Count;
-            using (var form = Open(path, FileType.docx))
-                Assert.Equal(new[] { true }, host.Errors.Skip(before));
+            string caption = null;
+            TestEnvironment.WithDialog(() => main.OpenInViewer(path, FileType.docx), dialog => { caption = dialog.Text; dialog.Close(); });
+            Assert.Equal("Error", caption);
+            TestEnvironment.WaitFor(() => !main.MdiChildren.OfType<RichEditForm2>().Any(f => f.GetCurrentFilePath() == path));
         }
 
         [Fact]
