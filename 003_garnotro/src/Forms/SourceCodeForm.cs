@@ -58,8 +58,8 @@ namespace garnotro.Forms
             ribbonPage1.Text = Resources.strings.RibbonPageHome;
             ribbonPageGroup1.Text = Resources.strings.RibbonPageCommon;
             ribbonPageGroup3.Text = Resources.strings.RibbonPageEdit;
-            ribbonPageGroup2.Text = Resources.strings.RibbonPageSearch;
-            ribbonPageGroup4.Text = Resources.strings.RibbonPageView;
+            ribbonPageGroup2.Text = Resources.strings.RibbonPageView;
+            ribbonPageGroup4.Text = Resources.strings.RibbonPageSearch;
 
             saveBarButtonItem1.Caption = Resources.strings.Save;
             saveAsBarButtonItem1.Caption = Resources.strings.SaveAs;

@@ -23,7 +23,7 @@ namespace srcmod
         };
         readonly LineNumberGutter gutter;
         readonly Panel syntaxTreePanel = new Panel { Name = "syntaxTreePanel", Dock = DockStyle.Left, Width = 200, BackColor = SystemColors.Window };
-        readonly Splitter splitter = new Splitter { Dock = DockStyle.Left };
+        readonly Splitter splitter = new Splitter { Dock = DockStyle.Left, BackColor = SystemColors.ControlDark };
 
         ISrcmodHost host;
         string lexerLibPath, filePath, savedText = "", searchText;
