@@ -17,13 +17,12 @@ namespace Enterprise.Tests
     {
         const string Code = "class A\r\n{\r\n    int x = 1; // x\r\n}\r\n";
         static readonly string EditorText = Code.Replace("\r\n", "\n");
-        readonly string dir = Path.Combine(Path.GetTempPath(), "srctests-" + Guid.NewGuid().ToString("N"));
+        readonly string dir = TestEnvironment.NewFolder();
         readonly string path;
         readonly List<SourceCodeForm> forms = new List<SourceCodeForm>();
 
         public SourceCodeTests()
         {
-            Directory.CreateDirectory(dir);
             path = Path.Combine(dir, "a.cs");
             File.WriteAllText(path, Code);
         }
@@ -31,7 +30,6 @@ namespace Enterprise.Tests
         public void Dispose()
         {
             forms.ForEach(f => f.Dispose());
-            Directory.Delete(dir, true);
         }
 
         SourceCodeForm Open()
@@ -135,25 +133,16 @@ namespace Enterprise.Tests
         [Fact]
         public void ViewOptionSurvivesRestart()
         {
-            var saved = SettingsHelper.LoadLocalSettings();
-            try
-            {
-                var form = Open();
-                bool wrap = !Globals.LocalSettings.SrcEnableWordWrap;
-                Item<BarCheckItem>(form, "optWordWrapBarCheckItem5").Checked = wrap;
-                Assert.True(form.CloseFile());
-                form.TearDown();
+            var form = Open();
+            bool wrap = !Globals.LocalSettings.SrcEnableWordWrap;
+            Click(form, "optWordWrapBarCheckItem5");
+            Assert.True(form.CloseFile());
+            form.TearDown();
 
-                Globals.LocalSettings = SettingsHelper.LoadLocalSettings();
-                var again = Open();
-                Assert.Equal(wrap, Item<BarCheckItem>(again, "optWordWrapBarCheckItem5").Checked);
-                Assert.Equal(wrap, Editor(again).WordWrap);
-            }
-            finally
-            {
-                SettingsHelper.SaveLocalSettings(saved);
-                Globals.LocalSettings = saved;
-            }
+            Globals.LocalSettings = SettingsHelper.LoadLocalSettings();
+            var again = Open();
+            Assert.Equal(wrap, Item<BarCheckItem>(again, "optWordWrapBarCheckItem5").Checked);
+            Assert.Equal(wrap, Editor(again).WordWrap);
         }
 
         /// <summary>
@@ -163,6 +152,7 @@ namespace Enterprise.Tests
         {
             readonly Queue<string> answers;
             readonly Timer timer = new Timer { Interval = 100 };
+            readonly List<Form> before = Application.OpenForms.Cast<Form>().ToList();
 
             public Answers(params string[] answers)
             {
@@ -173,7 +163,7 @@ namespace Enterprise.Tests
 
             void Tick(object sender, EventArgs e)
             {
-                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => !before.Contains(f) && f.Visible && f.Modal);
                 if (box == null || answers.Count == 0)
                     return;
                 string answer = answers.Dequeue();
@@ -182,7 +172,9 @@ namespace Enterprise.Tests
                     All(box).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = answer;
                     answer = "Save";
                 }
-                All(box).OfType<Button>().First(b => b.Text.Replace("&", "") == answer).PerformClick();
+                var button = All(box).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == answer);
+                Assert.True(button != null, "no " + answer + " in " + box.Text + ": " + string.Join(" | ", All(box).Select(c => c.Text)));
+                button.PerformClick();
             }
 
             static IEnumerable<Control> All(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));

@@ -80,6 +80,8 @@ namespace garnotro.Forms
         {
             switch (fileType.Category)
             {
+                case FileTypeCategory.Source:
+                    return new SourceCodeForm();
                 default:
                     return null;
             }
