@@ -19,26 +19,25 @@ namespace Enterprise.Tests
         static readonly string EditorText = Code.Replace("\r\n", "\n");
         readonly string dir = TestEnvironment.NewFolder();
         readonly string path;
-        readonly List<SourceCodeForm> forms = new List<SourceCodeForm>();
+        readonly MainForm main = new MainForm();
 
         public SourceCodeTests()
         {
             path = Path.Combine(dir, "a.cs");
             File.WriteAllText(path, Code);
+            main.Show();
         }
 
         public void Dispose()
         {
-            forms.ForEach(f => f.Dispose());
+            main.Dispose();
         }
 
+        /// <summary>Opens the file the way MainForm does once the licence allows viewing.</summary>
         SourceCodeForm Open()
         {
-            var form = new SourceCodeForm();
-            forms.Add(form);
-            Assert.Equal(FileOpenResult.True, form.OpenFile(path, FileType.cs));
-            form.Show();
-            return form;
+            main.OpenInViewer(path, FileType.cs);
+            return main.MdiChildren.OfType<SourceCodeForm>().Last();
         }
 
         static RichTextBox Editor(Form form) => (RichTextBox)form.Controls.Find("editor", true).Single();
@@ -109,9 +108,11 @@ namespace Enterprise.Tests
             var form = Open();
             Editor(form).SelectedText = "// new\n";
             using (new Answers("Cancel"))
-                Assert.False(form.CloseFile());
+                form.Close();
+            Assert.False(form.IsDisposed);
             using (new Answers("Yes", "Yes"))
-                Assert.True(form.CloseFile());
+                form.Close();
+            Assert.True(form.IsDisposed);
             Assert.StartsWith("// new\r\n", File.ReadAllText(path));
         }
 
@@ -136,8 +137,7 @@ namespace Enterprise.Tests
             var form = Open();
             bool wrap = !Globals.LocalSettings.SrcEnableWordWrap;
             Click(form, "optWordWrapBarCheckItem5");
-            Assert.True(form.CloseFile());
-            form.TearDown();
+            form.Close();
 
             Globals.LocalSettings = SettingsHelper.LoadLocalSettings();
             var again = Open();
@@ -152,7 +152,7 @@ namespace Enterprise.Tests
         {
             readonly Queue<string> answers;
             readonly Timer timer = new Timer { Interval = 100 };
-            readonly List<Form> before = Application.OpenForms.Cast<Form>().ToList();
+            readonly List<Form> handled = Application.OpenForms.Cast<Form>().ToList();
 
             public Answers(params string[] answers)
             {
@@ -163,18 +163,17 @@ namespace Enterprise.Tests
 
             void Tick(object sender, EventArgs e)
             {
-                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => !before.Contains(f) && f.Visible && f.Modal);
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => !handled.Contains(f) && f.Visible && f.Modal);
                 if (box == null || answers.Count == 0)
                     return;
+                handled.Add(box);
                 string answer = answers.Dequeue();
                 if (box.GetType().Name == "DialogForm")
                 {
-                    All(box).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = answer;
-                    answer = "Save";
+                    TestEnvironment.AnswerFileDialog(box, answer);
+                    return;
                 }
-                var button = All(box).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == answer);
-                Assert.True(button != null, "no " + answer + " in " + box.Text + ": " + string.Join(" | ", All(box).Select(c => c.Text)));
-                button.PerformClick();
+                All(box).OfType<Button>().First(b => b.Text.Replace("&", "") == answer).PerformClick();
             }
 
             static IEnumerable<Control> All(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
