@@ -93,6 +93,8 @@ namespace garnotro.Forms
                     return new RichEditForm2(Ribbon);
                 case FileTypeCategory.Spreadsheet:
                     return new SpreadsheetForm2(Ribbon);
+                case FileTypeCategory.Source:
+                    return new SourceCodeForm();
                 default:
                     return null;
             }
