@@ -249,7 +249,9 @@ namespace Aspose.Tasks.Visualization
                         g.FillPolygon(Brushes.Black, new[] { new PointF(lx + 6, y + 1), new PointF(lx + 12, y + 7), new PointF(lx + 6, y + 13), new PointF(lx, y + 7) });
                         g.DrawString("Milestone", font, Brushes.Black, lx + 18, y);
                     }
-                    bmp.Save(fileName, ImageFormat.Png);
+                    // Through a stream: under Mono a path given to GDI+ itself is not mapped (MONO_IOMAP).
+                    using (var stream = System.IO.File.Create(fileName))
+                        bmp.Save(stream, ImageFormat.Png);
                 }
             }
         }

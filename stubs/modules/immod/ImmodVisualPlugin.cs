@@ -53,8 +53,9 @@ namespace immod
         {
             try
             {
-                // A copy, so the file is not kept open.
-                using (var file = Image.FromFile(filePath))
+                // A copy, so the file is not kept open; read through a stream, as GDI+ under Mono maps no paths.
+                using (var stream = File.OpenRead(filePath))
+                using (var file = Image.FromStream(stream))
                 {
                     image?.Dispose();
                     image = new Bitmap(file);
