@@ -80,6 +80,8 @@ namespace garnotro.Forms
         {
             switch (fileType.Category)
             {
+                case FileTypeCategory.MsProject:
+                    return new MsProjectForm();
                 default:
                     return null;
             }

@@ -206,6 +206,8 @@ namespace garnotro.Forms
             }
             catch (Exception)
             {
+                // The host closes the form on False without a message of its own.
+                popLoadError(GetCurrentFileName());
                 return FileOpenResult.False;
             }
 
