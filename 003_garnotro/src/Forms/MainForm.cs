@@ -142,6 +142,7 @@ namespace garnotro.Forms
         /// <summary>Shows the file's bytes in the inspector.</summary>
         public void ShowInspector(string filePath)
         {
+            OpenInChild(new InspectorForm(), filePath, FileType.FromExtension(Path.GetExtension(filePath)));
         }
 
         public bool IsMdiChildFullScreen()
