@@ -1,15 +1,9 @@
-using DevExpress.Export;
-using DevExpress.Office.Import.Word;
 using DevExpress.XtraBars.Ribbon;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraRichEdit;
-using DevExpress.XtraRichEdit.Model;
 using DevExpress.XtraRichEdit.Services;
 using garnotro.Helper;
-using RtfConverter;
 using System;
 using System.Windows.Forms;
-using TrIDLib;
 
 namespace garnotro.Forms
 {
