@@ -95,6 +95,8 @@ namespace garnotro.Forms
                     return new SpreadsheetForm2(Ribbon);
                 case FileTypeCategory.Source:
                     return new SourceCodeForm();
+                case FileTypeCategory.MsProject:
+                    return new MsProjectForm();
                 default:
                     return null;
             }
