@@ -51,6 +51,15 @@ namespace DevExpress.Utils
         public Color BorderColor { get => borderColor; set { borderColor = value; Options.UseBorderColor = true; OnChanged(); } }
 
         void OnChanged() => Changed?.Invoke(this, EventArgs.Empty);
+        public Image Image { get; set; }
+    }
+
+    /// <summary>Holds SVG images for the designer; nothing is read from it.</summary>
+    public class SvgImageCollection : System.ComponentModel.Component, System.ComponentModel.ISupportInitialize
+    {
+        public SvgImageCollection(System.ComponentModel.IContainer container) { container.Add(this); }
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 }
 
@@ -58,3 +67,4 @@ namespace DevExpress.Utils.Frames { }
 namespace DevExpress.Utils.Menu { }
 namespace DevExpress.Skins { }
 namespace DevExpress.XtraPdfViewer { }
+namespace DevExpress.ClipboardSource.SpreadsheetML { }
