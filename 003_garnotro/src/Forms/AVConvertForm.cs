@@ -41,8 +41,7 @@ namespace garnotro.Forms
             progressBar = new ProgressBar { Name = "progressBar", Location = new Point(12, 50), Size = new Size(416, 20) };
             pauseButton = new SimpleButton { Name = "pauseButton", Text = "Pause", Location = new Point(272, 84) };
             pauseButton.Click += pauseButton_Click;
-            cancelButton = new SimpleButton { Name = "cancelButton", Text = Resources.strings.Cancel, Location = new Point(353, 84) };
-            cancelButton.Click += cancelButton_Click;
+            cancelButton = new SimpleButton { Name = "cancelButton", Text = Resources.strings.Cancel, DialogResult = DialogResult.Cancel, Location = new Point(353, 84) };
             Controls.AddRange(new Control[] { statusLabel, progressBar, pauseButton, cancelButton });
             CancelButton = cancelButton;
             Shown += AVConvertForm_Shown;
@@ -109,6 +108,7 @@ namespace garnotro.Forms
                 statusLabel.Text = job.OutputPath;
                 pauseButton.Visible = false;
                 cancelButton.Text = Resources.strings.OK;
+                cancelButton.DialogResult = DialogResult.OK;
             });
         }
 
@@ -146,11 +146,6 @@ namespace garnotro.Forms
                 paused = !paused;
                 pauseButton.Text = paused ? "Resume" : "Pause";
             }
-        }
-
-        private void cancelButton_Click(object sender, EventArgs e)
-        {
-            DialogResult = plugin != null && plugin.IsConverting() ? DialogResult.Cancel : DialogResult.OK;
         }
 
         /// <summary>
