@@ -108,4 +108,3 @@ namespace DevExpress.Utils
 namespace DevExpress.Utils.Menu { }
 namespace DevExpress.Skins { }
 namespace DevExpress.XtraPdfViewer { }
-namespace DevExpress.ClipboardSource.SpreadsheetML { }

@@ -19,9 +19,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.ComponentModel.Design;
 using DevExpress.Utils.Drawing;
-using DevExpress.ClipboardSource.SpreadsheetML;
 using DevExpress.Utils.Svg;
-using DevExpress.Skins;
 
 namespace garnotro.Forms
 {

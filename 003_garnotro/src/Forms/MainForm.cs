@@ -76,16 +76,19 @@ namespace garnotro.Forms
         }
 
         /// <summary>The viewer form of a file type's category; null where the category has none.</summary>
-        static Form CreateViewer(FileType fileType)
+        internal static Form CreateViewer(FileType fileType)
         {
             switch (fileType.Category)
             {
+                case FileTypeCategory.Audio:
+                case FileTypeCategory.Video:
+                    return new AVForm2();
                 default:
                     return null;
             }
         }
 
-        void OpenInChild(Form form, string filePath, FileType fileType)
+        internal void OpenInChild(Form form, string filePath, FileType fileType)
         {
             var opener = (IFileTypeOpener)form;
             form.MdiParent = this;
@@ -152,6 +155,9 @@ namespace garnotro.Forms
         {
             fullScreen = !fullScreen;
             Ribbon.Visible = !fullScreen;
+            // A child's own ribbon is not merged into this one, so it is hidden too.
+            if (ActiveMdiChild is RibbonForm child && child.Ribbon != null)
+                child.Ribbon.Visible = !fullScreen;
             if (fullScreen)
             {
                 windowStateBeforeFullScreen = WindowState;
