@@ -32,8 +32,7 @@ namespace Enterprise.Tests
         /// <summary>Opens the file the way MainForm does once the licence allows viewing; waits until it plays.</summary>
         static AVForm2 Open(MainForm main, string path)
         {
-            var fileType = FileType.FromExtension(Path.GetExtension(path));
-            main.OpenInChild(MainForm.CreateViewer(fileType), path, fileType);
+            main.OpenInViewer(path, FileType.FromExtension(Path.GetExtension(path)));
             var av = main.MdiChildren.OfType<AVForm2>().Last();
             TestEnvironment.WaitFor(() => av.canSafelyCloseForm && Find<Control>(av, "durationLabel").Text != "00:00:00");
             return av;

@@ -68,7 +68,16 @@ namespace garnotro.Forms
         {
             RecentDocumentsHelper.AddRecentDocument(filePath);
             ReportingUtils.AddFileOpen(filePath, fileType);
-            Form viewer = LicenseManager.AllowsViewing ? CreateViewer(fileType) : new RegisterToViewForm();
+            if (LicenseManager.AllowsViewing)
+                OpenInViewer(filePath, fileType);
+            else
+                OpenInChild(new RegisterToViewForm(), filePath, fileType);
+        }
+
+        /// <summary>Opens the file in the viewer of its category; a category with no viewer opens in the inspector.</summary>
+        internal void OpenInViewer(string filePath, FileType fileType)
+        {
+            Form viewer = CreateViewer(fileType);
             if (viewer == null)
                 ShowInspector(filePath);
             else
@@ -76,10 +85,14 @@ namespace garnotro.Forms
         }
 
         /// <summary>The viewer form of a file type's category; null where the category has none.</summary>
-        internal static Form CreateViewer(FileType fileType)
+        Form CreateViewer(FileType fileType)
         {
             switch (fileType.Category)
             {
+                case FileTypeCategory.Text:
+                    return new RichEditForm2(Ribbon);
+                case FileTypeCategory.Spreadsheet:
+                    return new SpreadsheetForm2(Ribbon);
                 case FileTypeCategory.Audio:
                 case FileTypeCategory.Video:
                     return new AVForm2();
@@ -115,7 +128,8 @@ namespace garnotro.Forms
             if (!error)
                 return;
             XtraMessageBox.Show(string.Format(Resources.strings.FileOpenError, Path.GetFileName(filePath)), Resources.strings.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
-            form.Close();
+            // Closed once the open has returned, which may still be showing the form.
+            BeginInvoke(new Action(form.Close));
         }
 
         /// <summary>
@@ -143,6 +157,7 @@ namespace garnotro.Forms
         /// <summary>Shows the file's bytes in the inspector.</summary>
         public void ShowInspector(string filePath)
         {
+            OpenInChild(new InspectorForm(), filePath, FileType.FromExtension(Path.GetExtension(filePath)));
         }
 
         public bool IsMdiChildFullScreen()
@@ -182,10 +197,15 @@ namespace garnotro.Forms
 
         public void DoConvertFile()
         {
+            string filePath = (ActiveMdiChild as IFileTypeOpener)?.GetCurrentFilePath();
+            using (var form = new Batch.BatchConvertForm(null, filePath == null ? null : new[] { filePath }))
+                form.ShowDialog(this);
         }
 
         public void DoConvertMultipleFiles(string presetsFilePath)
         {
+            using (var form = new Batch.BatchConvertForm(presetsFilePath))
+                form.ShowDialog(this);
         }
 
         public void DoOpenFileExplorer(string initialPath = null)
