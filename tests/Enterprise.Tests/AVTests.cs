@@ -209,6 +209,27 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void UnreadableFileReportsAnOpenErrorAndCloses()
+        {
+            string bad = Path.Combine(TestEnvironment.NewFolder(), "bad.mp4");
+            File.WriteAllText(bad, "not a video");
+            using (var main = new MainForm())
+            {
+                main.Show();
+                bool errorShown = false;
+                WithDialogs(() =>
+                {
+                    main.OpenInViewer(bad, FileType.mp4);
+                    TestEnvironment.WaitFor(() => errorShown && main.MdiChildren.Length == 0);
+                }, dialog =>
+                {
+                    errorShown |= dialog.Text == strings.Error;
+                    dialog.Close();
+                });
+            }
+        }
+
+        [Fact]
         public void ShowsTheMediaInformationGroup()
         {
             using (var main = new MainForm())
