@@ -97,12 +97,15 @@ namespace garnotro.Forms
                     return new SourceCodeForm();
                 case FileTypeCategory.MsProject:
                     return new MsProjectForm();
+                case FileTypeCategory.Audio:
+                case FileTypeCategory.Video:
+                    return new AVForm2();
                 default:
                     return null;
             }
         }
 
-        void OpenInChild(Form form, string filePath, FileType fileType)
+        internal void OpenInChild(Form form, string filePath, FileType fileType)
         {
             var opener = (IFileTypeOpener)form;
             form.MdiParent = this;
@@ -171,6 +174,9 @@ namespace garnotro.Forms
         {
             fullScreen = !fullScreen;
             Ribbon.Visible = !fullScreen;
+            // A child's own ribbon is not merged into this one, so it is hidden too.
+            if (ActiveMdiChild is RibbonForm child && child.Ribbon != null)
+                child.Ribbon.Visible = !fullScreen;
             if (fullScreen)
             {
                 windowStateBeforeFullScreen = WindowState;
