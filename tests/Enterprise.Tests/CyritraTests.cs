@@ -18,7 +18,7 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public async Task SendsOneGetToTheUrlAndExitsZero()
+        public void SendsOneGetToTheUrlAndExitsZero()
         {
             using (var listener = new HttpListener())
             {
@@ -26,13 +26,14 @@ namespace Enterprise.Tests
                 listener.Start();
                 var contextTask = listener.GetContextAsync();
                 var run = Task.Run(() => RunCyritra("http://127.0.0.1:18231/ping?x=1"));
-                var context = await contextTask;
+                // Blocking waits: an await here could resume on a window test's context that nothing pumps.
+                var context = contextTask.Result;
                 Assert.Equal("GET", context.Request.HttpMethod);
                 Assert.Equal("/ping?x=1", context.Request.Url.PathAndQuery);
                 context.Response.KeepAlive = false;
                 context.Response.ContentLength64 = 0;
                 context.Response.Close();
-                Assert.Equal(0, await run);
+                Assert.Equal(0, run.Result);
             }
         }
 

@@ -66,8 +66,12 @@ namespace Enterprise.Tests
                     var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => !handled.Contains(f) && f.Visible && f.Modal);
                     if (dialog == null) return;
                     handled.Add(dialog);
-                    if (queue.Count > 0) queue.Dequeue()(dialog);
-                    else { unexpected.Add(dialog.Text); dialog.Close(); }
+                    try
+                    {
+                        if (queue.Count > 0) queue.Dequeue()(dialog);
+                        else { unexpected.Add(dialog.Text); dialog.Close(); }
+                    }
+                    catch (InvalidOperationException) { unexpected.Add(dialog.Text); dialog.Close(); }
                 };
                 timer.Start();
                 action();

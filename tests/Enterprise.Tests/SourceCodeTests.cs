@@ -168,12 +168,14 @@ namespace Enterprise.Tests
                     return;
                 handled.Add(box);
                 string answer = answers.Dequeue();
-                if (box.GetType().Name == "DialogForm")
+                try
                 {
-                    TestEnvironment.AnswerFileDialog(box, answer);
-                    return;
+                    if (box.GetType().Name == "DialogForm")
+                        TestEnvironment.AnswerFileDialog(box, answer);
+                    else
+                        All(box).OfType<Button>().First(b => b.Text.Replace("&", "") == answer).PerformClick();
                 }
-                All(box).OfType<Button>().First(b => b.Text.Replace("&", "") == answer).PerformClick();
+                catch (InvalidOperationException) { box.Close(); }
             }
 
             static IEnumerable<Control> All(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));

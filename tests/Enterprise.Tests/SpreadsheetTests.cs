@@ -191,12 +191,14 @@ namespace Enterprise.Tests
                 if (box == null || answers.Count == 0)
                     return;
                 string answer = answers.Dequeue();
-                if (box.GetType().Name == "DialogForm")
+                try
                 {
-                    All(box).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = answer;
-                    answer = "Save";
+                    if (box.GetType().Name == "DialogForm")
+                        TestEnvironment.AnswerFileDialog(box, answer);
+                    else
+                        ((IButtonControl)All(box).First(c => c is IButtonControl && c.Text.Replace("&", "") == answer)).PerformClick();
                 }
-                ((IButtonControl)All(box).First(c => c is IButtonControl && c.Text.Replace("&", "") == answer)).PerformClick();
+                catch (InvalidOperationException) { box.Close(); }
             }
 
             static IEnumerable<Control> All(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));

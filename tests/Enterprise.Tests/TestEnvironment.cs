@@ -64,23 +64,29 @@ namespace Enterprise.Tests
             dialog.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
         }
 
-        /// <summary>Runs action, answering the first modal form it opens with onDialog (which closes it).</summary>
+        /// <summary>
+        /// Runs action, answering the first modal form it opens with onDialog. A failing answer closes the form and
+        /// fails the test, so no test waits on a dialog for ever.
+        /// </summary>
         public static void WithDialog(Action action, Action<Form> onDialog)
         {
             var before = Application.OpenForms.Cast<Form>().ToList();
+            Exception failure = null;
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !before.Contains(f) && f.Visible && f.Modal);
-                if (dialog != null)
-                {
-                    timer.Stop();
-                    onDialog(dialog);
-                }
+                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !before.Contains(f) && f.Visible && f.Modal && f.IsHandleCreated);
+                if (dialog == null)
+                    return;
+                timer.Stop();
+                try { onDialog(dialog); }
+                catch (Exception ex) { failure = ex; dialog.Close(); }
             };
             timer.Start();
             try { action(); }
             finally { timer.Stop(); timer.Dispose(); }
+            if (failure != null)
+                throw failure;
         }
     }
 }

@@ -126,7 +126,9 @@ namespace avmod
             try
             {
                 process.Kill();
-                process.WaitForExit();
+                // The converting thread waits for the exit and its output; a second waiter races with it in Mono.
+                for (int i = 0; i < 250 && !process.HasExited; i++)
+                    Thread.Sleep(20);
             }
             catch (InvalidOperationException) { }
             if (File.Exists(outputPath)) File.Delete(outputPath);
