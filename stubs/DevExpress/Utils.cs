@@ -52,7 +52,7 @@ namespace DevExpress.Utils
             TextOptions.Changed += (s, e) => OnChanged();
         }
 
-        public Font Font { get => font; set { font = value; Options.UseFont = true; OnChanged(); } }
+        public Font Font { get => font ?? System.Windows.Forms.Control.DefaultFont; set { font = value; Options.UseFont = true; OnChanged(); } }
         public Color ForeColor { get => foreColor; set { foreColor = value; Options.UseForeColor = true; OnChanged(); } }
         public Color BackColor { get => backColor; set { backColor = value; Options.UseBackColor = true; OnChanged(); } }
         public Color BorderColor { get => borderColor; set { borderColor = value; Options.UseBorderColor = true; OnChanged(); } }

@@ -76,6 +76,10 @@ namespace Enterprise.Tests
                 Assert.Contains("Name:", texts);
                 Assert.Contains("photo.jpg", texts);
                 Assert.Contains("View at FileInfo.com", texts);
+                // Hovering a label asks the panel's tooltip handler for the full text of a cut-off value.
+                var onMouseEnter = typeof(Control).GetMethod("OnMouseEnter", BindingFlags.NonPublic | BindingFlags.Instance);
+                foreach (var label in control.Controls.Find("fiScrollableControl", true).Single().Controls.OfType<LabelControl>())
+                    onMouseEnter.Invoke(label, new object[] { EventArgs.Empty });
                 control.RefreshFileInfo(unknown);
                 texts = control.Controls.Find("fiScrollableControl", true).Single().Controls.Cast<Control>().Select(c => c.Text).ToList();
                 Assert.Contains("Submit to FileInfo.com", texts);
