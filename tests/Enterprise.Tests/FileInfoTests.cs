@@ -115,6 +115,32 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ViewersHideThePanelWhileTheSettingIsOff()
+        {
+            string path = Path.Combine(TestEnvironment.NewFolder(), "a.cs");
+            File.WriteAllText(path, "class A { }");
+            Globals.LocalSettings.ShowFileInfoPanel = false;
+            try
+            {
+                using (var main = new garnotro.Forms.MainForm())
+                {
+                    main.Show();
+                    main.OpenInViewer(path, FileType.FromExtension(".cs"));
+                    var viewer = (garnotro.Forms.IFileTypeOpener)main.MdiChildren.Single();
+                    var panel = main.MdiChildren.Single().Controls.Find("fileInfoControl", true).Single();
+                    Assert.False(panel.Visible);
+                    viewer.ToggleFileInfoView();
+                    Assert.True(panel.Visible);
+                    Assert.True(SettingsHelper.LoadLocalSettings().ShowFileInfoPanel);
+                }
+            }
+            finally
+            {
+                Globals.LocalSettings.ShowFileInfoPanel = true;
+            }
+        }
+
+        [Fact]
         public void SettingsAndRecentDocumentsSurviveARestart()
         {
             string changed = null;

@@ -15,8 +15,8 @@ namespace garnotro.Helper
     public static class FileInfoHelper
     {
         /// <summary>
-        /// Moves content into a layout with a new FileInfoControl on its right. With rememberVisibility,
-        /// toggling the panel keeps the choice in the ShowFileInfoPanel setting, which the form applies when it loads.
+        /// Moves content into a layout with a new FileInfoControl on its right, shown while the ShowFileInfoPanel
+        /// setting is on. With rememberVisibility, toggling the panel keeps the choice in that setting.
         /// </summary>
         public static Tuple<LayoutControl, FileInfoControl> CreateLayoutControl(Form owner, Control content, bool rememberVisibility)
         {
@@ -32,6 +32,12 @@ namespace garnotro.Helper
             parent.Controls.Add(layoutControl);
             if (index >= 0)
                 parent.Controls.SetChildIndex(layoutControl, index);
+            // Hidden when the form loads while the ShowFileInfoPanel setting is off (unless the form hid it already).
+            owner.Load += (s, e) =>
+            {
+                if (!Globals.LocalSettings.ShowFileInfoPanel && IsFileInfoViewVisible(layoutControl))
+                    ToggleFileInfoView(layoutControl);
+            };
             return new Tuple<LayoutControl, FileInfoControl>(layoutControl, fileInfoControl);
         }
 
