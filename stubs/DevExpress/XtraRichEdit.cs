@@ -268,7 +268,8 @@ namespace DevExpress.XtraRichEdit
                         File.WriteAllText(fileName, string.Join("\r\n", paragraphs));
                         break;
                     case DocumentFormat.Rtf:
-                        File.WriteAllText(fileName, ScaledRtf(Box.Rtf, 1 / ActiveView.ZoomFactor), Encoding.Default);
+                        // Mono's box writes a character outside ASCII as an escaped backslash and its hex code (\\'E9), not as \'E9.
+                        File.WriteAllText(fileName, Regex.Replace(ScaledRtf(Box.Rtf, 1 / ActiveView.ZoomFactor), @"\\\\'([0-9A-F]{2})", @"\'$1"), Encoding.Default);
                         break;
                     case DocumentFormat.OpenXml:
                         SaveOpenXml(fileName, paragraphs);
@@ -312,6 +313,8 @@ namespace DevExpress.XtraRichEdit
             try
             {
                 PdfFonts.Register();
+                // A control with no window (no message loop) has not laid its text out yet.
+                if (!DocumentLayout.IsDocumentFormattingCompleted) DocumentLayout.Format(Box.Text);
                 var pdf = new PdfSharp.Pdf.PdfDocument();
                 pdf.Info.Title = Document.DocumentProperties.Title ?? "";
                 var font = new PdfSharp.Drawing.XFont(PdfFonts.Family, 10);

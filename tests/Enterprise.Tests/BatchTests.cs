@@ -66,13 +66,29 @@ namespace Enterprise.Tests
 
             Assert.Equal(new[] { "a.rtf", "b.rtf" }, rtf.Select(Path.GetFileName));
             Assert.StartsWith(@"{\rtf1", File.ReadAllText(rtf[0]));
-            Assert.Contains(@"First \{line\} \\ caf\u233?\par", File.ReadAllText(rtf[0]));
+            Assert.Contains(@"First \{line\} \\ caf\'E9", File.ReadAllText(rtf[0]));
             Assert.Contains("<p>Second &lt;line&gt;</p>", File.ReadAllText(Path.Combine(Out, "a.html")));
             Assert.Contains("<p>Other</p>", File.ReadAllText(html[1]));
             // The RTF reads back to the same text.
             var back = Options(FileTypeCategory.Text, rtf[0]);
             back.TextOptionFileTypeId = FileType.txt.Id;
             Assert.Equal(text, File.ReadAllText(new BatchWorker(back).Run()[0].OutputFiles[0]));
+        }
+
+        [Fact]
+        public void CsvBecomesXlsxThatReadsBack()
+        {
+            string csv = Path.Combine(dir, "t.csv");
+            File.WriteAllText(csv, "name,count\r\n\"a, b\",3\r\n");
+            var options = Options(FileTypeCategory.Spreadsheet, csv);
+            options.SpreadsheetConvertFileTypeId = FileType.xlsx.Id;
+            string xlsx = new BatchWorker(options).Run().Single().OutputFiles.Single();
+            var back = Options(FileTypeCategory.Spreadsheet, xlsx);
+            back.SpreadsheetConvertFileTypeId = FileType.csv.Id;
+
+            Assert.Equal(File.ReadAllText(csv), File.ReadAllText(new BatchWorker(back).Run().Single().OutputFiles.Single()));
+            back.SpreadsheetConvertFileTypeId = FileType.xls.Id;
+            Assert.Contains("Excel 97-2003", new BatchWorker(back).Run().Single().Error);
         }
 
         [Fact]
