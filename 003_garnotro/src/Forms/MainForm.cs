@@ -110,7 +110,7 @@ namespace garnotro.Forms
             var opener = (IFileTypeOpener)form;
             form.MdiParent = this;
             form.GetType().GetMethod("SetFileOpenCallbacks")?.Invoke(form, new object[] { this });
-            form.FormClosing += (s, e) => e.Cancel = e.CloseReason == CloseReason.UserClosing && !opener.CloseFile();
+            form.FormClosing += (s, e) => e.Cancel = (e.CloseReason == CloseReason.UserClosing || e.CloseReason == CloseReason.MdiFormClosing) && !opener.CloseFile();
             form.FormClosed += (s, e) =>
             {
                 opener.TearDown();
