@@ -172,7 +172,7 @@ namespace garnotro.Util
                     {
                         Tuple<string, string> appSourceAndAffiliateID = AppSourceHelper.GetAppSourceAndAffiliate();
 
-                        // The four values go, in order, to mpt, mpa, mva and mvt.
+                        // Total and available physical memory go to mpt and mpa, total and available virtual to mvt and mva.
                         Tuple<UInt64, UInt64, UInt64, UInt64> memoryInfo = AppUtils.ComputerMemoryInfo;
                         return new Dictionary<string, string>
                         {
@@ -187,8 +187,8 @@ namespace garnotro.Util
 							{"dn", AppUtils.DotNetVersion },
 							{"mpt", Convert.ToString(memoryInfo.Item1) },
 							{ "mpa", Convert.ToString(memoryInfo.Item2) },
-							{ "mva", Convert.ToString(memoryInfo.Item3) },
-							{ "mvt", Convert.ToString(memoryInfo.Item4) },
+							{ "mva", Convert.ToString(memoryInfo.Item4) },
+							{ "mvt", Convert.ToString(memoryInfo.Item3) },
 							{"fo", GetFileOpensString()},
 							{"rd", recentDocsString},
                             {"ex", m_Ex.GetType().ToString() + ": " + m_Ex.Message},
