@@ -487,14 +487,13 @@ namespace garnotro.Util
             string ext = GetFileExtension(targetPath);
 
             // Only a trailing "-N" with N under 100 counts as an earlier numbering, and it is cut
-            // off so the numbers don't pile up. For example, "scan-3" is trimmed to "scan-" and
-            // then gets delimiter+1, giving "scan-" + delimiter + "1". The parse includes the
-            // hyphen, so "-5" reads as -5, which also passes the "< 100" test.
+            // off so the numbers don't pile up. For example, "scan-3" is trimmed to "scan" and
+            // then gets delimiter+1, giving "scan" + delimiter + "1".
             int hyphenIndex = prefix.LastIndexOf('-');
             if(hyphenIndex >= 0 && prefix.Length > (hyphenIndex+1)
-                && int.TryParse(prefix.Substring(hyphenIndex)/*including hyphen*/, out int trailingNumber) && trailingNumber < 100)
+                && int.TryParse(prefix.Substring(hyphenIndex + 1), out int trailingNumber) && trailingNumber < 100)
             {
-                prefix = prefix.Substring(0, hyphenIndex + 1);
+                prefix = prefix.Substring(0, hyphenIndex);
             }
             
             int i = 0;
