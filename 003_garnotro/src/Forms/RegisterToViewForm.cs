@@ -187,10 +187,10 @@ namespace garnotro.Forms
             // wide, so narrowing the window scrolls instead of clipping the text.
             LabelControl fakeLabel = new DevExpress.XtraEditors.LabelControl();
             fakeLabel.Text = "";
-            // Register message is inside containerPanel, so its left is offset by the scrollable
-            // control's left; the title label sits directly in panelControl2 at the origin, so its
+            // Register message is inside containerPanel, so its left is offset by the panel's
+            // left; the title label sits directly in panelControl2 at the origin, so its
             // own left is used.
-            fakeLabel.Left = Math.Max(xtraScrollableControl1.Left + registerButtonMessage.Left + registerButtonMessage.Width, titleLabel.Left + titleLabel.Width);
+            fakeLabel.Left = Math.Max(containerPanel.Left + registerButtonMessage.Left + registerButtonMessage.Width, titleLabel.Left + titleLabel.Width);
             // Top is DPI-scaled so the label stays inside the content area at every scaling
             // factor.
             fakeLabel.Top = Util.DpiUtils.GetScaledDpiValue(100);
