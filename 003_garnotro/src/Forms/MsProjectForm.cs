@@ -566,7 +566,7 @@ namespace garnotro.Forms
             // rather than as that placeholder date.
             if (dateTime.Year > 1)
             {
-                return Util.CultureUtils.GetDateString(dateTime, "yyyy-MM-dd HH:mm tt");
+                return Util.CultureUtils.GetDateString(dateTime, "yyyy-MM-dd hh:mm tt");
             }
             else
             {

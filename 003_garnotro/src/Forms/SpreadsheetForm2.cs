@@ -376,7 +376,7 @@ namespace garnotro.Forms
         public bool AskSaveOverwrite()
         {
             DialogResult result = XtraMessageBox.Show(strings.SaveOverwritePrompt.Replace("{0}", GetCurrentFileName()),
-                strings.SaveChangesTitle, MessageBoxButtons.YesNoCancel);
+                strings.SaveOverwriteTitle, MessageBoxButtons.YesNoCancel);
             // Only Yes allows the overwrite. No and Cancel both count as a refusal.
             if (result == DialogResult.Yes)
             {
@@ -453,12 +453,12 @@ namespace garnotro.Forms
                 }
                 else if (fileExtension.Equals("." + FileType.txt.Extension))
                 {
-                    documentSaveInProgress = true;
-                    spreadsheetControl1.SaveDocument(dlg.FileName, DocumentFormat.Text);
-                    documentSaveInProgress = false;
-                    lastSaveType = FileType.txt;
-                    XtraMessageBox.Show(strings.SpreadsheetExportConfirmation.Replace("{0}", dlg.FileName), strings.SpreadsheetExportConfirmationTitle, MessageBoxButtons.OK);
-                    saved = true;
+                    if (saveDocument(dlg.FileName, DocumentFormat.Text))
+                    {
+                        lastSaveType = FileType.txt;
+                        XtraMessageBox.Show(strings.SpreadsheetExportConfirmation.Replace("{0}", dlg.FileName), strings.SpreadsheetExportConfirmationTitle, MessageBoxButtons.OK);
+                        saved = true;
+                    }
                 }
                 else if (fileExtension.Equals("." + FileType.csv.Extension))
                 {
@@ -467,11 +467,8 @@ namespace garnotro.Forms
                     DialogResult result = XtraMessageBox.Show(strings.SpreadsheetSaveCsvWarning1 + "\n" + strings.SpreadsheetSaveCsvWarning2,
                         strings.SpreadsheetSaveCsvWarningTitle, MessageBoxButtons.YesNoCancel);
 
-                    if (result == DialogResult.Yes)
+                    if (result == DialogResult.Yes && saveDocument(dlg.FileName, DocumentFormat.Csv))
                     {
-                        documentSaveInProgress = true;
-                        spreadsheetControl1.SaveDocument(dlg.FileName, DocumentFormat.Csv);
-                        documentSaveInProgress = false;
                         lastSaveType = FileType.csv;
                         XtraMessageBox.Show(strings.SpreadsheetExportConfirmation.Replace("{0}", dlg.FileName), strings.SpreadsheetSaveCompleteTitle, MessageBoxButtons.OK);
                         saved = true;
@@ -495,9 +492,10 @@ namespace garnotro.Forms
                         lastSaveType = FileType.xlsx;
                     }
 
-                    documentSaveInProgress = true;
-                    spreadsheetControl1.SaveDocument(dlg.FileName, newType);
-                    documentSaveInProgress = false;
+                    if (!saveDocument(dlg.FileName, newType))
+                    {
+                        return false;
+                    }
                     currentFilePath = dlg.FileName;
                     oldFormat = newType;
                     // To avoid prompts asking whether the user should overwrite the file that was just saved
@@ -526,6 +524,16 @@ namespace garnotro.Forms
             }
 
             return false;
+        }
+
+        /// <summary>Saves through the control; false when it reported a save error.</summary>
+        private bool saveDocument(string path, DocumentFormat format)
+        {
+            documentSaveError = false;
+            documentSaveInProgress = true;
+            spreadsheetControl1.SaveDocument(path, format);
+            documentSaveInProgress = false;
+            return !documentSaveError;
         }
 
         public bool DoSave()
