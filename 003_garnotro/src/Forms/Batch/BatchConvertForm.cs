@@ -27,7 +27,7 @@ namespace garnotro.Forms.Batch
             FileTypeCategory.Text, FileTypeCategory.Spreadsheet, FileTypeCategory.Image, FileTypeCategory.Audio,
             FileTypeCategory.Video, FileTypeCategory.Pdf, FileTypeCategory.Email
         };
-        static readonly string[] resizeNames = { "None", "Percentage", "Longest side", "Shortest side", "Width x height", "Fixed width or height", "At most width x height" };
+        static readonly string[] resizeNames = { strings.PdfSaveOptionsNone, strings.BatchResizePercentage, strings.BatchResizeLongestSide, strings.BatchResizeShortestSide, strings.BatchResizeWidthHeight, strings.BatchResizeFixedWidthOrHeight, strings.BatchResizeMaxWidthHeight };
 
         BatchOptions options;
         int shownCategory = -1;
@@ -175,12 +175,12 @@ namespace garnotro.Forms.Batch
             {
                 var json = JObject.Parse(File.ReadAllText(path));
                 if ((int?)json[nameof(BatchOptions.OptionsVersion)] != BatchOptions.OptionsVersion)
-                    throw new InvalidDataException("it was saved by another version");
+                    throw new InvalidDataException(strings.BatchPresetOtherVersion);
                 loaded = json.ToObject<BatchOptions>();
             }
             catch (Exception e) when (e is IOException || e is JsonException || e is InvalidDataException || e is UnauthorizedAccessException)
             {
-                XtraMessageBox.Show($"The preset {path} could not be loaded: {e.Message}", Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                XtraMessageBox.Show(string.Format(strings.BatchErrorPresetNotLoaded, path, e.Message), Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             loaded.InputFiles = inputList.Items.Cast<string>().ToList();
@@ -223,8 +223,8 @@ namespace garnotro.Forms.Batch
         void ShowPdfOptions()
         {
             var po = options.PdfOptions;
-            pdfOptionsLabel.Text = po == null ? "" : $"{FileType.FromId(po.PdfConvertToFileTypeId)?.Type}, pages {po.PdfStartPage} to "
-                + (po.PdfEndPage == int.MaxValue ? "the last" : po.PdfEndPage.ToString()) + $", {po.PdfDpi} DPI";
+            pdfOptionsLabel.Text = po == null ? "" : string.Format(strings.BatchPdfOptionsSummary, FileType.FromId(po.PdfConvertToFileTypeId)?.Type, po.PdfStartPage,
+                po.PdfEndPage == int.MaxValue ? strings.BatchPdfLastPage : po.PdfEndPage.ToString(), po.PdfDpi);
         }
 
         void addFilesButton_Click(object sender, EventArgs e)
@@ -275,14 +275,14 @@ namespace garnotro.Forms.Batch
 
         void savePresetButton_Click(object sender, EventArgs e)
         {
-            using (var dialog = new SaveFileDialog { Filter = "Presets (*.json)|*.json" })
+            using (var dialog = new SaveFileDialog { Filter = strings.BatchPresets + " (*.json)|*.json" })
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                     SavePreset(dialog.FileName);
         }
 
         void loadPresetButton_Click(object sender, EventArgs e)
         {
-            using (var dialog = new OpenFileDialog { Filter = "Presets (*.json)|*.json" })
+            using (var dialog = new OpenFileDialog { Filter = strings.BatchPresets + " (*.json)|*.json" })
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                     LoadPreset(dialog.FileName);
         }
@@ -293,7 +293,7 @@ namespace garnotro.Forms.Batch
             var o = GetOptions();
             if (o.InputFiles.Count == 0)
             {
-                XtraMessageBox.Show("Add the files or folders to convert first.", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                XtraMessageBox.Show(strings.BatchErrorNoInputFiles, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
             convertButton.Enabled = false;
@@ -303,8 +303,8 @@ namespace garnotro.Forms.Batch
                 .ContinueWith(t => OnUi(() =>
                 {
                     convertButton.Enabled = true;
-                    resultsList.Items.Add(t.IsFaulted ? "Stopped: " + t.Exception.InnerException.Message
-                        : $"Done: {t.Result.Count(r => !r.Skipped && r.Error == null)} converted, {t.Result.Count(r => r.Error != null && !r.Skipped)} failed, {t.Result.Count(r => r.Skipped)} skipped.");
+                    resultsList.Items.Add(t.IsFaulted ? string.Format(strings.BatchStopped, t.Exception.InnerException.Message)
+                        : string.Format(strings.BatchDone, t.Result.Count(r => !r.Skipped && r.Error == null), t.Result.Count(r => r.Error != null && !r.Skipped), t.Result.Count(r => r.Skipped)));
                 }));
         }
 
@@ -341,74 +341,74 @@ namespace garnotro.Forms.Batch
             ClientSize = new System.Drawing.Size(784, 600);
             MinimumSize = new System.Drawing.Size(800, 638);
 
-            var inputGroup = Add(this, new GroupControl(), 12, 8, 376, 268, "Files to convert");
+            var inputGroup = Add(this, new GroupControl(), 12, 8, 376, 268, strings.BatchFilesToConvert);
             inputList = Add(inputGroup, new ListBox { HorizontalScrollbar = true, SelectionMode = SelectionMode.MultiExtended }, 8, 20, 360, 186, null, "inputList");
-            Button(inputGroup, 8, 212, 86, "Add files...", "addFilesButton", addFilesButton_Click);
-            Button(inputGroup, 98, 212, 86, "Add folder...", "addFolderButton", addFolderButton_Click);
-            Button(inputGroup, 188, 212, 86, "Remove", "removeButton", (s, e) => { foreach (var item in inputList.SelectedItems.Cast<object>().ToList()) inputList.Items.Remove(item); });
-            Button(inputGroup, 278, 212, 86, "Clear", "clearButton", (s, e) => inputList.Items.Clear());
-            includeSubfoldersCheck = Add(inputGroup, new CheckEdit(), 8, 240, 300, 20, "Include subfolders of added folders", "includeSubfoldersCheck");
+            Button(inputGroup, 8, 212, 86, strings.BatchAddFiles, "addFilesButton", addFilesButton_Click);
+            Button(inputGroup, 98, 212, 86, strings.BatchAddFolder, "addFolderButton", addFolderButton_Click);
+            Button(inputGroup, 188, 212, 86, strings.BatchRemove, "removeButton", (s, e) => { foreach (var item in inputList.SelectedItems.Cast<object>().ToList()) inputList.Items.Remove(item); });
+            Button(inputGroup, 278, 212, 86, strings.BatchClear, "clearButton", (s, e) => inputList.Items.Clear());
+            includeSubfoldersCheck = Add(inputGroup, new CheckEdit(), 8, 240, 300, 20, strings.BatchIncludeSubfolders, "includeSubfoldersCheck");
 
-            var fromGroup = Add(this, new GroupControl(), 396, 8, 376, 268, "Convert from");
+            var fromGroup = Add(this, new GroupControl(), 396, 8, 376, 268, strings.BatchConvertFrom);
             categoryBox = Combo(fromGroup, 8, 20, 360, "categoryBox", categories.Select(c => (object)c.ToString()));
             categoryBox.SelectedIndexChanged += (s, e) => { if (shownCategory >= 0) ShowCategory(); };
             typeFilterList = Add(fromGroup, new CheckedListBox { CheckOnClick = true }, 8, 48, 360, 186, null, "typeFilterList");
-            matchSignatureCheck = Add(fromGroup, new CheckEdit(), 8, 240, 360, 20, "Recognise files by their content, not their extension", "matchSignatureCheck");
+            matchSignatureCheck = Add(fromGroup, new CheckEdit(), 8, 240, 360, 20, strings.BatchMatchSignature, "matchSignatureCheck");
 
-            var toGroup = Add(this, new GroupControl(), 12, 282, 376, 190, "Convert to");
+            var toGroup = Add(this, new GroupControl(), 12, 282, 376, 190, strings.BatchConvertTo);
             targetTabs = Add(toGroup, new XtraTabControl(), 2, 18, 372, 170, null, "targetTabs");
             targetPages = categories.Select(c => new XtraTabPage { Name = c.ToString().ToLowerInvariant() + "Page" }).ToArray();
             targetTabs.TabPages.AddRange(targetPages);
             XtraTabPage Page(FileTypeCategory c) => targetPages[Array.IndexOf(categories, c)];
             LabelControl Label(Control parent, int x, int y, string text) => Add(parent, new LabelControl(), x, y, 110, 20, text);
 
-            Label(Page(FileTypeCategory.Text), 6, 9, "Document type:");
+            Label(Page(FileTypeCategory.Text), 6, 9, strings.BatchDocumentType);
             textTargetBox = Combo(Page(FileTypeCategory.Text), 120, 6, 240, "textTargetBox", Types(Enum.GetValues(typeof(TextConvertOption)).Cast<TextConvertOption>().Select(BatchWorker.TextTarget)));
-            Label(Page(FileTypeCategory.Spreadsheet), 6, 9, "Spreadsheet type:");
+            Label(Page(FileTypeCategory.Spreadsheet), 6, 9, strings.BatchSpreadsheetType);
             spreadsheetTargetBox = Combo(Page(FileTypeCategory.Spreadsheet), 120, 6, 240, "spreadsheetTargetBox", Types(Enum.GetValues(typeof(SpreadsheetConvertOption)).Cast<SpreadsheetConvertOption>().Select(BatchWorker.SpreadsheetTarget)));
-            Label(Page(FileTypeCategory.Audio), 6, 9, "Audio type:");
+            Label(Page(FileTypeCategory.Audio), 6, 9, strings.BatchAudioType);
             audioTargetBox = Combo(Page(FileTypeCategory.Audio), 120, 6, 240, "audioTargetBox", Types(BatchWorker.AudioTargets));
-            Label(Page(FileTypeCategory.Video), 6, 9, "Video type:");
+            Label(Page(FileTypeCategory.Video), 6, 9, strings.BatchVideoType);
             videoTargetBox = Combo(Page(FileTypeCategory.Video), 120, 6, 240, "videoTargetBox", Types(BatchWorker.VideoTargets));
-            Label(Page(FileTypeCategory.Email), 6, 9, "Convert to:");
-            emailTargetBox = Combo(Page(FileTypeCategory.Email), 120, 6, 240, "emailTargetBox", new object[] { "Outlook message (*.msg)", "E-mail message (*.eml)", "Text" });
-            Label(Page(FileTypeCategory.Email), 6, 37, "Text body as:");
-            emailBodyBox = Combo(Page(FileTypeCategory.Email), 120, 34, 240, "emailBodyBox", new object[] { "HTML (*.html)", "Rich text (*.rtf)", "Plain text (*.txt)" });
+            Label(Page(FileTypeCategory.Email), 6, 9, strings.BatchEmailConvertTo);
+            emailTargetBox = Combo(Page(FileTypeCategory.Email), 120, 6, 240, "emailTargetBox", new object[] { strings.BatchEmailOutlookMessage + " (*.msg)", strings.BatchEmailMessage + " (*.eml)", strings.BatchEmailText });
+            Label(Page(FileTypeCategory.Email), 6, 37, strings.BatchEmailBodyAs);
+            emailBodyBox = Combo(Page(FileTypeCategory.Email), 120, 34, 240, "emailBodyBox", new object[] { strings.BatchEmailBodyHtml + " (*.html)", strings.BatchEmailBodyRtf + " (*.rtf)", strings.BatchEmailBodyTxt + " (*.txt)" });
             emailTargetBox.SelectedIndexChanged += (s, e) => emailBodyBox.Enabled = emailTargetBox.SelectedIndex == (int)EmailConvertOption.Text;
             pdfOptionsLabel = Label(Page(FileTypeCategory.Pdf), 6, 9, "");
             pdfOptionsLabel.AutoSizeMode = LabelAutoSizeMode.None;
             pdfOptionsLabel.Width = 356;
-            Button(Page(FileTypeCategory.Pdf), 6, 34, 120, "PDF options...", "pdfOptionsButton", pdfOptionsButton_Click);
+            Button(Page(FileTypeCategory.Pdf), 6, 34, 120, strings.BatchPdfOptions, "pdfOptionsButton", pdfOptionsButton_Click);
 
             var imagePage = Page(FileTypeCategory.Image);
-            Label(imagePage, 6, 9, "Image type:");
+            Label(imagePage, 6, 9, strings.BatchImageType);
             imageFormatBox = Combo(imagePage, 120, 6, 240, "imageFormatBox", Types(BatchWorker.ImageTargets));
-            Label(imagePage, 6, 37, "JPEG quality:");
+            Label(imagePage, 6, 37, strings.BatchJpegQuality);
             jpegQualityEdit = Number(imagePage, 120, 34, "jpegQualityEdit", 100);
-            jpegLzwCheck = Add(imagePage, new CheckEdit(), 200, 34, 160, 20, "LZW compression (TIFF)", "lzwCheck");
-            Label(imagePage, 6, 65, "Rotate:");
-            rotateBox = Combo(imagePage, 120, 62, 240, "rotateBox", new object[] { "None", "90°", "180°", "270°" });
-            Label(imagePage, 6, 93, "Resize:");
+            jpegLzwCheck = Add(imagePage, new CheckEdit(), 200, 34, 160, 20, strings.BatchLzwCompression, "lzwCheck");
+            Label(imagePage, 6, 65, strings.BatchRotate);
+            rotateBox = Combo(imagePage, 120, 62, 240, "rotateBox", new object[] { strings.PdfSaveOptionsNone, "90°", "180°", "270°" });
+            Label(imagePage, 6, 93, strings.BatchResize);
             resizeBox = Combo(imagePage, 120, 90, 240, "resizeBox", resizeNames);
-            Label(imagePage, 6, 121, "Width (or %), height:");
+            Label(imagePage, 6, 121, strings.BatchResizeSize);
             resizeWidthEdit = Number(imagePage, 120, 118, "resizeWidthEdit", 100000);
             resizeHeightEdit = Number(imagePage, 194, 118, "resizeHeightEdit", 100000);
-            enlargeCheck = Add(imagePage, new CheckEdit(), 270, 118, 100, 20, "Enlarge", "enlargeCheck");
+            enlargeCheck = Add(imagePage, new CheckEdit(), 270, 118, 100, 20, strings.BatchEnlarge, "enlargeCheck");
 
-            var outputGroup = Add(this, new GroupControl(), 396, 282, 376, 190, "Output");
-            Add(outputGroup, new LabelControl(), 8, 24, 60, 20, "Folder:");
+            var outputGroup = Add(this, new GroupControl(), 396, 282, 376, 190, strings.BatchOutput);
+            Add(outputGroup, new LabelControl(), 8, 24, 60, 20, strings.BatchOutputFolder);
             outputDirEdit = Add(outputGroup, new TextEdit(), 60, 21, 216, 21, null, "outputDirEdit");
-            Button(outputGroup, 282, 20, 86, "Browse...", "browseOutputButton", browseOutputButton_Click);
-            preserveStructureCheck = Add(outputGroup, new CheckEdit(), 8, 52, 360, 20, "Preserve the folder structure", "preserveStructureCheck");
-            overwriteCheck = Add(outputGroup, new CheckEdit(), 8, 78, 360, 20, "Overwrite existing files", "overwriteCheck");
-            renameCheck = Add(outputGroup, new CheckEdit(), 8, 104, 220, 20, "Rename the output files", "renameCheck");
-            Button(outputGroup, 232, 102, 136, "Rename settings...", "renameSettingsButton", renameSettingsButton_Click);
+            Button(outputGroup, 282, 20, 86, strings.BatchBrowse, "browseOutputButton", browseOutputButton_Click);
+            preserveStructureCheck = Add(outputGroup, new CheckEdit(), 8, 52, 360, 20, strings.BatchPreserveStructure, "preserveStructureCheck");
+            overwriteCheck = Add(outputGroup, new CheckEdit(), 8, 78, 360, 20, strings.BatchOverwrite, "overwriteCheck");
+            renameCheck = Add(outputGroup, new CheckEdit(), 8, 104, 220, 20, strings.BatchRename, "renameCheck");
+            Button(outputGroup, 232, 102, 136, strings.BatchRenameSettings, "renameSettingsButton", renameSettingsButton_Click);
 
             resultsList = Add(this, new ListBox { HorizontalScrollbar = true }, 12, 480, 760, 80, null, "resultsList");
-            Button(this, 12, 567, 100, "Load preset...", "loadPresetButton", loadPresetButton_Click);
-            Button(this, 118, 567, 100, "Save preset...", "savePresetButton", savePresetButton_Click);
-            convertButton = Button(this, 586, 567, 90, "Convert", "convertButton", convertButton_Click);
-            Button(this, 682, 567, 90, "Close", "closeButton", (s, e) => Close());
+            Button(this, 12, 567, 100, strings.BatchLoadPreset, "loadPresetButton", loadPresetButton_Click);
+            Button(this, 118, 567, 100, strings.BatchSavePreset, "savePresetButton", savePresetButton_Click);
+            convertButton = Button(this, 586, 567, 90, strings.BatchConvert, "convertButton", convertButton_Click);
+            Button(this, 682, 567, 90, strings.BatchClose, "closeButton", (s, e) => Close());
             AcceptButton = convertButton;
         }
     }

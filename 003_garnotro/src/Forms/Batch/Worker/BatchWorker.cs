@@ -14,6 +14,7 @@ using DevExpress.XtraSpreadsheet;
 using garnotro.Data;
 using garnotro.Data.Batch;
 using garnotro.Hydra;
+using garnotro.Resources;
 using garnotro.Util;
 using MimeKit;
 using RemObjects.Hydra;
@@ -32,8 +33,8 @@ namespace garnotro.Forms.Batch.Worker
         public override string ToString()
         {
             if (Skipped)
-                return $"{InputFile}: skipped ({Error})";
-            return Error != null ? $"{InputFile}: failed: {Error}" : $"{InputFile} -> {string.Join(", ", OutputFiles)}";
+                return string.Format(strings.BatchResultSkipped, InputFile, Error);
+            return Error != null ? string.Format(strings.BatchResultFailed, InputFile, Error) : $"{InputFile} -> {string.Join(", ", OutputFiles)}";
         }
     }
 
@@ -80,7 +81,7 @@ namespace garnotro.Forms.Batch.Worker
                 if (!Accepts(type))
                 {
                     result.Skipped = true;
-                    result.Error = $"not a selected {category} file";
+                    result.Error = string.Format(strings.BatchErrorNotSelectedType, category);
                 }
                 else
                 {
@@ -197,7 +198,7 @@ namespace garnotro.Forms.Batch.Worker
             }
             catch (System.ComponentModel.Win32Exception)
             {
-                throw new InvalidOperationException($"{tool} is not installed");
+                throw new InvalidOperationException(string.Format(strings.BatchErrorToolNotInstalled, tool));
             }
             using (process)
             {
@@ -242,12 +243,12 @@ namespace garnotro.Forms.Batch.Worker
                 case FileTypeCategory.Audio: ConvertMedia(file, FileType.FromId(options.AudioOption), "-vn", outputBase, outputs); break;
                 case FileTypeCategory.Video: ConvertMedia(file, FileType.FromId(options.VideoOption), "", outputBase, outputs); break;
                 case FileTypeCategory.Email: ConvertEmail(file, type, outputBase, outputs); break;
-                default: throw new NotSupportedException($"{category} files are not converted");
+                default: throw new NotSupportedException(string.Format(strings.BatchErrorCategoryNotConverted, category));
             }
         }
 
         static NotSupportedException CannotWrite(FileType from, FileType to) =>
-            new NotSupportedException($"converting {from.Type} to {to?.Type ?? "no type"} is not supported");
+            new NotSupportedException(string.Format(strings.BatchErrorNotSupported, from.Type, to?.Type ?? strings.BatchNoType));
 
         // Images, through System.Drawing: rotate, resize, then save in the target format.
         void ConvertImage(string file, string outputBase, List<string> outputs)
@@ -444,7 +445,7 @@ namespace garnotro.Forms.Batch.Worker
                 moduleManager.LoadUnmanagedModule(libDirectory + "avmod.dll");
                 var plugin = moduleManager.CreateInstance("AvmodPlugin") as IAvmod;
                 if (plugin == null || !plugin.SetLibPath(libDirectory + "av"))
-                    throw new InvalidOperationException("The conversion module could not be loaded.");
+                    throw new InvalidOperationException(strings.BatchErrorModuleNotLoaded);
                 var host = new AvmodHost();
                 plugin.SetHost(host);
                 if (plugin.Convert(file, Target(outputBase, target.Extension, outputs), ffmpegOptions) != 0)
