@@ -47,8 +47,9 @@ namespace garnotro.Forms.Batch.Worker
     public class BatchWorker
     {
         public static readonly FileType[] ImageTargets = { FileType.bmp, FileType.jpg, FileType.png, FileType.gif, FileType.tiff };
-        public static readonly FileType[] AudioTargets = { FileType.mp3, FileType.wav, FileType.flac, FileType.ogg, FileType.m4a };
-        public static readonly FileType[] VideoTargets = { FileType.mp4, FileType.avi, FileType.mkv, FileType.mov, FileType.webm };
+        // The formats of the avmod converter, as the audio/video viewer's convert dialog offers them.
+        public static readonly FileType[] AudioTargets = AVConvertOption.AudioOptions.Select(o => o.TargetFileType).ToArray();
+        public static readonly FileType[] VideoTargets = AVConvertOption.VideoOptions.Select(o => o.TargetFileType).ToArray();
 
         /// <summary>Leading bytes (at an offset) that identify a type whatever the file's extension.</summary>
         static readonly (int offset, string magic, FileType type)[] signatures =
@@ -240,8 +241,8 @@ namespace garnotro.Forms.Batch.Worker
                 case FileTypeCategory.Pdf: ConvertPdf(file, outputBase, outputs); break;
                 case FileTypeCategory.Text: ConvertText(file, type, outputBase, outputs); break;
                 case FileTypeCategory.Spreadsheet: ConvertSpreadsheet(file, type, outputBase, outputs); break;
-                case FileTypeCategory.Audio: ConvertMedia(file, FileType.FromId(options.AudioOption), "-vn", outputBase, outputs); break;
-                case FileTypeCategory.Video: ConvertMedia(file, FileType.FromId(options.VideoOption), "", outputBase, outputs); break;
+                case FileTypeCategory.Audio: ConvertMedia(file, AVConvertOption.AudioOptions, options.AudioOption, outputBase, outputs); break;
+                case FileTypeCategory.Video: ConvertMedia(file, AVConvertOption.VideoOptions, options.VideoOption, outputBase, outputs); break;
                 case FileTypeCategory.Email: ConvertEmail(file, type, outputBase, outputs); break;
                 default: throw new NotSupportedException(string.Format(strings.BatchErrorCategoryNotConverted, category));
             }
@@ -433,10 +434,12 @@ namespace garnotro.Forms.Batch.Worker
             }
         }
 
-        // Audio and video, through the avmod module loaded from lib as AVConvertForm loads it: the target container's default codecs.
-        void ConvertMedia(string file, FileType target, string ffmpegOptions, string outputBase, List<string> outputs)
+        // Audio and video, through the avmod module loaded from lib as AVConvertForm loads it, with the ffmpeg options of the chosen format.
+        void ConvertMedia(string file, IReadOnlyList<AVConvertOption> formats, int targetId, string outputBase, List<string> outputs)
         {
-            if (!AudioTargets.Concat(VideoTargets).Contains(target))
+            FileType target = FileType.FromId(targetId);
+            AVConvertOption format = formats.FirstOrDefault(o => o.TargetFileType == target);
+            if (format == null)
                 throw CannotWrite(FileType.FromExtension(Path.GetExtension(file)), target);
             string libDirectory = FileUtils.GetCurrentProcessDirectoryWithTrailingBackslash() + "lib\\";
             var moduleManager = new ModuleManager();
@@ -448,7 +451,7 @@ namespace garnotro.Forms.Batch.Worker
                     throw new InvalidOperationException(strings.BatchErrorModuleNotLoaded);
                 var host = new AvmodHost();
                 plugin.SetHost(host);
-                if (plugin.Convert(file, Target(outputBase, target.Extension, outputs), ffmpegOptions) != 0)
+                if (plugin.Convert(file, Target(outputBase, target.Extension, outputs), format.FfmpegOptions) != 0)
                     throw new InvalidOperationException(plugin.GetLastError());
                 host.Done.WaitOne();
                 plugin.SetHost(null);
