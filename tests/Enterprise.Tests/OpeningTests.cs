@@ -1,10 +1,12 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using garnotro;
 using garnotro.Controls;
 using garnotro.Forms;
+using garnotro.Helper;
 using garnotro.Lic;
 using Xunit;
 
@@ -56,13 +58,35 @@ namespace Enterprise.Tests
             }
         }
 
+        [Fact]
+        public void DroppedFileOpensAndDroppedFolderOpensBrowse()
+        {
+            string folder = TestEnvironment.NewFolder();
+            string path = TestFiles.Jpeg(folder);
+            using (var mainForm = new MainForm())
+            {
+                mainForm.Show();
+                var home = mainForm.Controls.OfType<HomeControl2>().Single();
+                // What WinForms raises on the control under the mouse when the drop lands.
+                var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path, folder }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(home, new object[] { drop });
+                ShownRegisterToView(mainForm, path);
+                Assert.Equal(path, RecentDocumentsHelper.GetRecentDocuments().First());
+                var explorer = Application.OpenForms.OfType<FileExplorerForm>().Last();
+                Assert.Equal(folder, explorer.CurrentFolder);
+                Assert.Equal(new[] { "photo.jpg" }, ((ListView)explorer.Controls["listView"]).Items.Cast<ListViewItem>().Select(i => i.Text));
+                explorer.Close();
+            }
+        }
+
         [Theory]
-        [InlineData("ABCDE-FGHIJ-KLMNO-PQRST-UVWXY", "The licence server refused the activation (code 33).")]
-        [InlineData("  ", "Please enter your licence key.")]
-        public void ActivateNowShowsTheRefusalAndRegistersNothing(string key, string expected)
+        [InlineData("ABCDE-FGHIJ-KLMNO-PQRST-UVWXY", "The licence server refused the activation (code 33).", 1)]
+        [InlineData("  ", "Please enter your licence key.", 0)]
+        public void ActivateNowShowsTheRefusalAndRegistersNothing(string key, string expected, int requests)
         {
             string path = TestFiles.Jpeg(TestEnvironment.NewFolder());
             string licence = LicUtils.LoadLicenseFileData();
+            int requestsBefore = TestEnvironment.Server.LicenceRequests;
             using (var mainForm = new MainForm(path))
             {
                 mainForm.Show();
@@ -86,9 +110,11 @@ namespace Enterprise.Tests
                     poll.Start();
                 });
                 Assert.Equal(expected, status);
+                Assert.Equal(requests, TestEnvironment.Server.LicenceRequests - requestsBefore);
                 Assert.Equal(licence, LicUtils.LoadLicenseFileData());
                 Assert.Equal(LicenseState.Expired, LicenseManager.State);
-                Assert.IsType<RegisterToViewForm>(mainForm.MdiChildren.Single());
+                mainForm.DoOpenFile(TestFiles.Wav(TestEnvironment.NewFolder()));
+                Assert.All(mainForm.MdiChildren, child => Assert.IsType<RegisterToViewForm>(child));
             }
         }
     }

@@ -37,6 +37,26 @@ namespace garnotro.Forms
             homeControl = new HomeControl2(this) { Dock = DockStyle.Fill };
             Controls.Add(homeControl);
             Controls.Add(Ribbon);
+            AcceptDrops(this);
+        }
+
+        /// <summary>Files and folders dropped anywhere on the window open as from the Open and Browse tiles.</summary>
+        void AcceptDrops(Control control)
+        {
+            control.AllowDrop = true;
+            control.DragEnter += (s, e) => e.Effect = e.Data.GetDataPresent(DataFormats.FileDrop) ? DragDropEffects.Copy : DragDropEffects.None;
+            control.DragDrop += (s, e) =>
+            {
+                foreach (string path in (string[])e.Data.GetData(DataFormats.FileDrop) ?? new string[0])
+                {
+                    if (Directory.Exists(path))
+                        DoOpenFileExplorer(path);
+                    else
+                        DoOpenFile(path);
+                }
+            };
+            foreach (Control child in control.Controls)
+                AcceptDrops(child);
         }
 
         protected override void OnShown(EventArgs e)
