@@ -5,9 +5,12 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraRichEdit;
+using DevExpress.XtraSpellChecker;
 using DocumentFormat.OpenXml.Packaging;
+using garnotro;
 using garnotro.Data;
 using garnotro.Forms;
+using garnotro.Helper;
 using Xunit;
 using Wp = DocumentFormat.OpenXml.Wordprocessing;
 
@@ -147,6 +150,34 @@ namespace Enterprise.Tests
                 Assert.Equal("200%", zoom.Caption);
                 view.ZoomFactor = 0.3f;
                 Assert.Equal(1, zoom.EditValue);
+            }
+        }
+
+        [Fact]
+        public void SpellCheckToggleIsRememberedForTheNextDocument()
+        {
+            string path = Path.Combine(TestEnvironment.NewFolder(), "spell.txt");
+            File.WriteAllText(path, "text");
+            try
+            {
+                using (var form = Open(path, FileType.txt))
+                {
+                    Assert.Equal(SpellCheckMode.AsYouType, form.GetRichEditControl().SpellChecker.SpellCheckMode);
+                    Item(form, "enableSpellCheckItem").PerformClick();
+                    form.Close();
+                }
+                Globals.LocalSettings = SettingsHelper.LoadLocalSettings();
+                Assert.False(Globals.LocalSettings.TextEnableSpellCheck);
+                using (var form = Open(path, FileType.txt))
+                {
+                    Assert.False(((BarCheckItem)Item(form, "enableSpellCheckItem")).Checked);
+                    Assert.Equal(SpellCheckMode.OnDemand, form.GetRichEditControl().SpellChecker.SpellCheckMode);
+                }
+            }
+            finally
+            {
+                Globals.LocalSettings.TextEnableSpellCheck = true;
+                SettingsHelper.SaveLocalSettings(Globals.LocalSettings);
             }
         }
 

@@ -10,6 +10,8 @@ using DevExpress.XtraRichEdit.API.Layout;
 using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit.Commands;
 using DevExpress.XtraRichEdit.UI;
+using DevExpress.XtraSpellChecker;
+using garnotro.Helper;
 using garnotro.Resources;
 
 
@@ -95,6 +97,9 @@ namespace garnotro.Forms
 
 
         private void enableSpellCheckItem_CheckedChanged(object sender, ItemClickEventArgs e) {
+            Globals.LocalSettings.TextEnableSpellCheck = enableSpellCheckItem.Checked;
+            SettingsHelper.SaveLocalSettings(Globals.LocalSettings);
+            richEditControl1.SpellChecker.SpellCheckMode = enableSpellCheckItem.Checked ? SpellCheckMode.AsYouType : SpellCheckMode.OnDemand;
         }
 
 
