@@ -2419,7 +2419,7 @@ namespace RenviTra.IEvolution
 
     protected override bool IsInputKey(Keys keyData)
     {
-      return (((int)keyData) | (int)(Keys.Left | Keys.Right | Keys.Up | Keys.Down | Keys.PageUp | Keys.PageDown | Keys.Home | Keys.End)) == 0 ? false : true;
+      return Array.IndexOf(new[] { Keys.Left, Keys.Right, Keys.Up, Keys.Down, Keys.PageUp, Keys.PageDown, Keys.Home, Keys.End }, keyData & Keys.KeyCode) >= 0;
     }
 
     public void SetExternalImage(IEImage externalImage)
