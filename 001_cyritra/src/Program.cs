@@ -15,8 +15,7 @@ namespace cyritra
             }
 
             URL = args[0];
-            // Blocks until the request ends; request failures never surface here because they are
-            // swallowed below.
+            // Blocks until the request ends; a failed request sets exit code 1 below.
             DoGetRequest().GetAwaiter().GetResult();
         }
 
@@ -35,6 +34,7 @@ namespace cyritra
             }
             catch (Exception )
             {
+                Environment.ExitCode = 1;
             }
         }
     }
