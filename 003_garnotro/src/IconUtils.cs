@@ -56,16 +56,17 @@ namespace garnotro
 
                 var nonTransValue = 0;
 
-                Bitmap img = new Bitmap(iconImage);
-
-                int modVal = 32;
-                for (var x = 64; x < 255; x += modVal)
+                using (Bitmap img = new Bitmap(iconImage))
                 {
-                    for (var y = 64; y < 255; y += modVal)
+                    int modVal = 32;
+                    for (var x = 64; x < 255; x += modVal)
                     {
-                        var pixelA = img.GetPixel(x, y).A;
-                        if (pixelA != nonTransValue)
-                            return true;
+                        for (var y = 64; y < 255; y += modVal)
+                        {
+                            var pixelA = img.GetPixel(x, y).A;
+                            if (pixelA != nonTransValue)
+                                return true;
+                        }
                     }
                 }
 

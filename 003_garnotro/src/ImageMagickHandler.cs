@@ -91,7 +91,7 @@ namespace garnotro
                 }
 
                 // EMZ and WMZ files are GZip archives, which must be extracted to be loaded.
-                if (fileType.Equals(Data.FileType.emz) || fileType.Equals(Data.FileType.wmz))
+                else if (fileType.Equals(Data.FileType.emz) || fileType.Equals(Data.FileType.wmz))
                 {
                     // The extracted file is named with fileType.Extension, not with the extension
                     // of the archive's contents.
@@ -146,6 +146,8 @@ namespace garnotro
                         }
                     }
 
+                    // An output left from an earlier call must not pass for this conversion's result.
+                    Util.FileUtils.DeleteFile(safeFilePath);
                     // launch using convert.exe -- more robust if calling directly under load stresses
                     Util.FileUtils.RunExe(Util.FileUtils.GetCurrentProcessDirectory() + @"\c.dat", string.Format("\"{0}{1}\" \"{2}\"", mvgPrefix, loadFilePath, safeFilePath));
 

@@ -80,7 +80,9 @@ namespace Enterprise.Tests
                 var onMouseEnter = typeof(Control).GetMethod("OnMouseEnter", BindingFlags.NonPublic | BindingFlags.Instance);
                 foreach (var label in control.Controls.Find("fiScrollableControl", true).Single().Controls.OfType<LabelControl>())
                     onMouseEnter.Invoke(label, new object[] { EventArgs.Empty });
+                var replaced = control.Controls.Find("fiScrollableControl", true).Single();
                 control.RefreshFileInfo(unknown);
+                Assert.True(replaced.IsDisposed);
                 texts = control.Controls.Find("fiScrollableControl", true).Single().Controls.Cast<Control>().Select(c => c.Text).ToList();
                 Assert.Contains("Submit to FileInfo.com", texts);
             }

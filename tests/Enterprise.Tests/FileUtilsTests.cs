@@ -18,5 +18,24 @@ namespace Enterprise.Tests
             Assert.Equal("clip-2.mp3", Resolve("clip-3.mp3"));
             Assert.Equal("clip-2023-1.mp3", Resolve("clip-2023.mp3"));
         }
+
+        [Fact]
+        public void HashesAFileAnotherProgramIsReading()
+        {
+            string path = Path.Combine(TestEnvironment.NewFolder(), "a.txt");
+            File.WriteAllText(path, "abc");
+            using (File.OpenRead(path))
+                Assert.Equal("a9993e364706816aba3e25717850c26c9cd0d89d", FileUtils.GetSha1(path));
+        }
+
+        [Fact]
+        public void DesktopFolderOfTheSameMinuteGetsANumber()
+        {
+            System.Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", TestEnvironment.NewFolder());
+            Assert.True(FileUtils.CreateDesktopFolder("Converted", out string first));
+            Assert.True(FileUtils.CreateDesktopFolder("Converted", out string second));
+            Assert.NotEqual(first, second);
+            Assert.True(Directory.Exists(second.Replace('\\', '/')));
+        }
     }
 }

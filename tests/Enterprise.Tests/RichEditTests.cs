@@ -228,6 +228,9 @@ namespace Enterprise.Tests
                 Answering(() => saveAs.PerformClick(), SaveTo(Path.Combine(dir, "out.txt")), Click("Yes"), Click("OK"));
                 Assert.Equal("Tom & Jerry\r\nsecond", File.ReadAllText(Path.Combine(dir, "out.txt")));
                 Assert.Equal("orig.txt", form.Text);
+                // A failed save keeps the window on its file; /proc is a folder where no file can be made.
+                Answering(() => saveAs.PerformClick(), SaveTo("/proc/unwritable.rtf"), Click("OK"));
+                Assert.Equal(path, form.GetCurrentFilePath());
                 Answering(() => saveAs.PerformClick(), SaveTo(Path.Combine(dir, "out.rtf")));
                 Assert.StartsWith(@"{\rtf", File.ReadAllText(Path.Combine(dir, "out.rtf")));
                 Assert.Equal("out.rtf", form.Text);

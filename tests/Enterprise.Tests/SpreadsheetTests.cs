@@ -137,6 +137,10 @@ namespace Enterprise.Tests
                 Click(form, "fileSaveAsItem1");
             Assert.Contains("<td>kiwi</td><td class=\"n\">3</td>", File.ReadAllText(asHtml));
             Assert.Equal(csv, form.GetCurrentFilePath()); // exports keep the document where it was
+            using (new Answers("/proc/unwritable.xlsx", "OK")) // a folder where no file can be made
+                Click(form, "fileSaveAsItem1");
+            Assert.Equal(csv, form.GetCurrentFilePath()); // a failed save keeps the document and its changes
+            Assert.True(form.IsModified());
             using (new Answers(asXlsx))
                 Click(form, "fileSaveAsItem1");
             using (var workbook = new XLWorkbook(asXlsx))
@@ -157,6 +161,12 @@ namespace Enterprise.Tests
             using (new Answers("Yes", "Yes"))
                 Assert.True(form.CloseFile());
             Assert.Equal("name,qty\r\napple,8\r\n", File.ReadAllText(csv));
+            // A save that fails keeps the window open with its changes.
+            Edit(form, 1, 1, "9");
+            using (File.Open(csv, FileMode.Open, FileAccess.Read, FileShare.Read))
+            using (new Answers("Yes", "OK"))
+                Assert.False(form.CloseFile());
+            Assert.True(form.IsModified());
         }
 
         [Fact]

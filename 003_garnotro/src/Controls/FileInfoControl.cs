@@ -279,6 +279,9 @@ namespace garnotro.Controls
             vloc = addFileInfoDotComFig(newFileInfo.FileInfoDotComData, newFileInfo.FileType, scrollableControl, vloc, !string.IsNullOrEmpty(extension), ftExtension);
 
             Controls.Remove(containerToReplace);
+            // The loading panel is kept: the label tooltips measure their text with its label.
+            if (containerToReplace != initialLoadingPanel)
+                containerToReplace?.Dispose();
 
             Controls.Add(scrollableControl);
 
@@ -353,6 +356,7 @@ namespace garnotro.Controls
 
             titleLabel.Text = fig.Title;
             titleLabel.Font = new Font(titleLabel.Font, FontStyle.Bold);
+            titleLabel.Disposed += (sender, e) => ((Control)sender).Font.Dispose();
 
             if (SkinHelper.CurrentSkinName() == "Dark")
             {

@@ -107,13 +107,19 @@ namespace garnotro.Controls
                 // Resource names must match the embedded resource path exactly; a missing name
                 // gives a null stream and lands in the catch.
                 string p = @"garnotro.Resources.welcome-browse.svg";
-                SvgImage mySvgImage = SvgImage.FromStream(assembly.GetManifestResourceStream(p));
+                SvgImage mySvgImage;
+                using (System.IO.Stream stream = assembly.GetManifestResourceStream(p))
+                    mySvgImage = SvgImage.FromStream(stream);
                 // Clone runs UpdateStyle on each element, so the skin colour is baked into the
                 // copy and the loaded image stays unchanged.
                 btnBrowse.ImageOptions.SvgImage = mySvgImage.Clone(UpdateStyle);
-                SvgImage mySvgImage2 = SvgImage.FromStream(assembly.GetManifestResourceStream(@"garnotro.Resources.welcome-open.svg"));
+                SvgImage mySvgImage2;
+                using (System.IO.Stream stream = assembly.GetManifestResourceStream(@"garnotro.Resources.welcome-open.svg"))
+                    mySvgImage2 = SvgImage.FromStream(stream);
                 btnOpen.ImageOptions.SvgImage = mySvgImage2.Clone(UpdateStyle);
-                SvgImage mySvgImage3 = SvgImage.FromStream(assembly.GetManifestResourceStream(@"garnotro.Resources.welcome-convert.svg"));
+                SvgImage mySvgImage3;
+                using (System.IO.Stream stream = assembly.GetManifestResourceStream(@"garnotro.Resources.welcome-convert.svg"))
+                    mySvgImage3 = SvgImage.FromStream(stream);
                 btnConvert.ImageOptions.SvgImage = mySvgImage3.Clone(UpdateStyle);
             }
             catch (Exception ex)

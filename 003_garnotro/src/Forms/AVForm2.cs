@@ -595,7 +595,9 @@ namespace garnotro.Forms
                     allowMssRatingOnClose = false;
                     XtraMessageBox.Show($"{Resources.strings.AVErrorConversion} {avConvertForm.GetLastError()}", Resources.strings.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
+                avConvertForm.Dispose();
             }
+            avConvertOptionsForm.Dispose();
         }
 
         private void fullScreenRibbonButton_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

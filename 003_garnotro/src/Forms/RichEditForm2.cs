@@ -379,7 +379,9 @@ namespace garnotro.Forms
 					}
 					else
 					{
-						saveResult = doSaveResult;
+						// DoSave also returns false after it ran a Save As, which saves the document
+						// itself only when it clears Modified.
+						saveResult = !this.richEditControl1.Modified;
 					}
 					return saveResult;
 				}
@@ -539,13 +541,14 @@ namespace garnotro.Forms
 			var oldSaveFormat = richEditControl1.Options.DocumentSaveOptions.CurrentFormat;
 			if (saveFileDialog.ShowDialog() == DialogResult.OK)
 			{
+				this.documentSaveError = false;
 				String fileExtension = FileUtils.GetFileExtension(saveFileDialog.FileName);
 				if (fileExtension.Equals("." + FileType.pdf.Extension))
 				{
 					this.documentSaveInProgress = true;
 					this.ExportAsPdf(saveFileDialog.FileName);
 					this.documentSaveInProgress = false;
-					XtraMessageBox.Show(Resources.strings.TextExportComplete.Replace("{0}", saveFileDialog.FileName), Resources.strings.TextExportCompleteTitle, MessageBoxButtons.OK);
+					if (!this.documentSaveError) XtraMessageBox.Show(Resources.strings.TextExportComplete.Replace("{0}", saveFileDialog.FileName), Resources.strings.TextExportCompleteTitle, MessageBoxButtons.OK);
 					lastSaveType = FileType.pdf;
 					saveAsResult = true;
 				}else if (fileExtension.Equals("." + FileType.mht.Extension))
@@ -554,7 +557,7 @@ namespace garnotro.Forms
 					this.richEditControl1.SaveDocument(saveFileDialog.FileName, DocumentFormat.Mht);
 					this.documentSaveInProgress = false;
 					this.lastSaveType = FileType.mht;
-					XtraMessageBox.Show(garnotro.Resources.strings.TextExportComplete.Replace("{0}", saveFileDialog.FileName), Resources.strings.TextExportCompleteTitle, MessageBoxButtons.OK);
+					if (!this.documentSaveError) XtraMessageBox.Show(garnotro.Resources.strings.TextExportComplete.Replace("{0}", saveFileDialog.FileName), Resources.strings.TextExportCompleteTitle, MessageBoxButtons.OK);
 					saveAsResult = true;
 				}
 				else if (fileExtension.Equals("." + FileType.html.Extension))
@@ -563,7 +566,7 @@ namespace garnotro.Forms
 					this.richEditControl1.SaveDocument(saveFileDialog.FileName, DocumentFormat.Html);
 					this.documentSaveInProgress = false;
 					this.lastSaveType = FileType.html;
-					XtraMessageBox.Show(Resources.strings.TextExportComplete.Replace("{0}", saveFileDialog.FileName), Resources.strings.TextExportCompleteTitle, MessageBoxButtons.OK);
+					if (!this.documentSaveError) XtraMessageBox.Show(Resources.strings.TextExportComplete.Replace("{0}", saveFileDialog.FileName), Resources.strings.TextExportCompleteTitle, MessageBoxButtons.OK);
 					saveAsResult = true;
 				}
 				else if (fileExtension.Equals("." + FileType.txt.Extension))
@@ -577,7 +580,7 @@ namespace garnotro.Forms
 						this.richEditControl1.SaveDocument(saveFileDialog.FileName, DocumentFormat.PlainText);
 						this.documentSaveInProgress = false;
 						lastSaveType = FileType.txt;
-						XtraMessageBox.Show(Resources.strings.TextExportComplete.Replace("{0}", saveFileDialog.FileName), Resources.strings.TextSaveCompleteTitle, MessageBoxButtons.OK);
+						if (!this.documentSaveError) XtraMessageBox.Show(Resources.strings.TextExportComplete.Replace("{0}", saveFileDialog.FileName), Resources.strings.TextSaveCompleteTitle, MessageBoxButtons.OK);
 						saveAsResult = true;
 					}
 				}
@@ -608,6 +611,11 @@ namespace garnotro.Forms
 					this.documentSaveInProgress = true;
 					this.richEditControl1.SaveDocument(saveFileDialog.FileName, df);
 					this.documentSaveInProgress = false;
+					if (this.documentSaveError)
+					{
+						saveFileDialog.Dispose();
+						return false;
+					}
 					// Only a native format save re-targets the window. The path, type, title,
 					// recent list and file info all follow the new file, and the warnings are
 					// turned off for it.
@@ -626,6 +634,7 @@ namespace garnotro.Forms
 				// dialog.
 				lastSaveFilename = saveFileDialog.FileName;
 			}
+			saveFileDialog.Dispose();
 			if (saveAsResult)
 			{
 				richEditControl1.Options.DocumentSaveOptions.CurrentFileName = this.currentFilePath;

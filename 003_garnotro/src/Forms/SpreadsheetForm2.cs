@@ -155,7 +155,9 @@ namespace garnotro.Forms
                     }
                     else
                     {
-                        ok = saveCallbackRes;
+                        // DoSave also returns false after it ran a Save As, which saves the
+                        // document itself only when it clears Modified.
+                        ok = !spreadsheetControl1.Modified;
                     }
                     return ok;
                 }
@@ -439,10 +441,16 @@ namespace garnotro.Forms
                 String fileExtension = FileUtils.GetFileExtension(dlg.FileName);
                 if (fileExtension.Equals("." + FileType.pdf.Extension))
                 {
+                    documentSaveError = false;
+                    documentSaveInProgress = true;
                     ExportAsPdf(dlg.FileName);
-                    XtraMessageBox.Show(strings.SpreadsheetExportConfirmation.Replace("{0}", dlg.FileName), strings.SpreadsheetExportConfirmationTitle, MessageBoxButtons.OK);
-                    lastSaveType = FileType.pdf;
-                    saved = true;
+                    documentSaveInProgress = false;
+                    if (!documentSaveError)
+                    {
+                        XtraMessageBox.Show(strings.SpreadsheetExportConfirmation.Replace("{0}", dlg.FileName), strings.SpreadsheetExportConfirmationTitle, MessageBoxButtons.OK);
+                        lastSaveType = FileType.pdf;
+                        saved = true;
+                    }
                 }
                 else if (fileExtension.Equals("." + FileType.html.Extension))
                 {
@@ -494,6 +502,7 @@ namespace garnotro.Forms
 
                     if (!saveDocument(dlg.FileName, newType))
                     {
+                        dlg.Dispose();
                         return false;
                     }
                     currentFilePath = dlg.FileName;
@@ -513,6 +522,7 @@ namespace garnotro.Forms
                 }
                 lastSaveFilename = dlg.FileName;
             }
+            dlg.Dispose();
 
             // CurrentFileName and CurrentFormat are set only after a successful save or export, so
             // the control's own Save goes to the right target. A cancelled CSV warning keeps the

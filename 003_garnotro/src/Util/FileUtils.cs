@@ -568,13 +568,13 @@ namespace garnotro.Util
             string desktopPath = GetDesktopSpecialFolder();
 
             int max = 0;
-            // The name has minute resolution. Within the same minute the loop rebuilds the same
-            // name, so if that folder exists, all 1000 passes fail and false is returned.
+            // The name has minute resolution. Within the same minute a taken name gets the next
+            // number, " (1)", " (2)" and so on; after 1000 taken names false is returned.
             string time = DateTime.Now.ToString("yyyy-MM-dd-HHmm");
             newFolderPath = desktopPath + "\\" + folderPrefix + " " + time;
             while (DirectoryExists(newFolderPath) && max < 1000)
             {
-                newFolderPath = desktopPath + "\\" + folderPrefix + " " + time;
+                newFolderPath = desktopPath + "\\" + folderPrefix + " " + time + " (" + (max + 1) + ")";
                 max++;
             }
             if (max == 1000)
@@ -849,13 +849,15 @@ namespace garnotro.Util
                 StringBuilder sb = new StringBuilder("");
                 p.Start();
                 // Only stdout is redirected and read. The lines are collected until the stream
-                // ends, and the process is not waited for or disposed. If the start or a read
+                // ends, then the process is waited for and disposed. If the start or a read
                 // fails, one error line is added, so the list is never empty after a failure.
                 while (!p.StandardOutput.EndOfStream)
                 {
                     string line = p.StandardOutput.ReadLine();
                     strings.Add(line);
                 }
+                p.WaitForExit();
+                p.Dispose();
             }
             catch (Exception ex)
             {
@@ -910,7 +912,7 @@ namespace garnotro.Util
 
         public static string GetSha1(string filePath)
         {
-            using (FileStream fs = new FileStream(filePath, FileMode.Open))
+            using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             using (BufferedStream bs = new BufferedStream(fs))
             using (SHA1Managed sha1 = new SHA1Managed())
             {
