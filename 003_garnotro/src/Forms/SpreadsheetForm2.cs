@@ -441,11 +441,7 @@ namespace garnotro.Forms
                 String fileExtension = FileUtils.GetFileExtension(dlg.FileName);
                 if (fileExtension.Equals("." + FileType.pdf.Extension))
                 {
-                    documentSaveError = false;
-                    documentSaveInProgress = true;
-                    ExportAsPdf(dlg.FileName);
-                    documentSaveInProgress = false;
-                    if (!documentSaveError)
+                    if (runSave(() => ExportAsPdf(dlg.FileName)))
                     {
                         XtraMessageBox.Show(strings.SpreadsheetExportConfirmation.Replace("{0}", dlg.FileName), strings.SpreadsheetExportConfirmationTitle, MessageBoxButtons.OK);
                         lastSaveType = FileType.pdf;
@@ -539,9 +535,15 @@ namespace garnotro.Forms
         /// <summary>Saves through the control; false when it reported a save error.</summary>
         private bool saveDocument(string path, DocumentFormat format)
         {
+            return runSave(() => spreadsheetControl1.SaveDocument(path, format));
+        }
+
+        /// <summary>Runs a save or export of the control; false when it reported a save error.</summary>
+        private bool runSave(Action save)
+        {
             documentSaveError = false;
             documentSaveInProgress = true;
-            spreadsheetControl1.SaveDocument(path, format);
+            save();
             documentSaveInProgress = false;
             return !documentSaveError;
         }
