@@ -29,10 +29,10 @@ namespace cyritra
                     // open that long.
                     client.Timeout = TimeSpan.FromSeconds(3000);
                     HttpResponseMessage response = await client.GetAsync(URL);
-                    string json = await response.Content.ReadAsStringAsync();
+                    await response.Content.ReadAsStringAsync();
                 }
             }
-            catch (Exception )
+            catch (Exception)
             {
                 Environment.ExitCode = 1;
             }
