@@ -84,8 +84,7 @@ namespace RenviTra.IEvolution
 			{
 				// Whatever value the caller assigns is replaced, so the property always stays
 				// RightToLeft.No.
-				value = RightToLeft.No;
-				base.RightToLeft = value;
+				base.RightToLeft = RightToLeft.No;
 			}
 		}
 
@@ -1132,11 +1131,10 @@ namespace RenviTra.IEvolution
     [RefreshProperties(RefreshProperties.All)]
     public bool EnableShowSelectionArea
     {
-      // The third argument is an ObjectInserting value. 0 stands for MeasureArea and 1 for
-      // MeasureLineLen. The same read/write convention applies: true writes, false reads and
-      // ignores the last argument.
-      get { return TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, false, 0, false); }
-      set { TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, true, 0, value); }
+      // The third argument is an ObjectInserting value. The same read/write convention applies:
+      // true writes, false reads and ignores the last argument.
+      get { return TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, false, (int)ObjectInserting.MeasureArea, false); }
+      set { TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, true, (int)ObjectInserting.MeasureArea, value); }
     }
 
     [Browsable(true)]
@@ -1146,8 +1144,8 @@ namespace RenviTra.IEvolution
     [RefreshProperties(RefreshProperties.All)]
     public bool EnableShowSelectionLen
     {
-      get { return TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, false, 1, false); }
-      set { TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, true, 1, value); }
+      get { return TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, false, (int)ObjectInserting.MeasureLineLen, false); }
+      set { TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, true, (int)ObjectInserting.MeasureLineLen, value); }
     }
 
     /// <summary>
@@ -1217,9 +1215,8 @@ namespace RenviTra.IEvolution
     [RefreshProperties(RefreshProperties.All)]
     public bool EnableObjectSelect
     {
-      // The index 7 equals ObjectInserting.ObjectSelect.
-      get { return TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, false, 7, false); }
-      set { TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, true, 7, value); }
+      get { return TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, false, (int)ObjectInserting.ObjectSelect, false); }
+      set { TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, true, (int)ObjectInserting.ObjectSelect, value); }
     }
 
     [Browsable(true)]
@@ -1229,9 +1226,8 @@ namespace RenviTra.IEvolution
     [RefreshProperties(RefreshProperties.All)]
     public bool EnableMeasureDistance
     {
-      // The index 8 equals ObjectInserting.DragLen.
-      get { return TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, false, 8, false); }
-      set { TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, true, 8, value); }
+      get { return TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, false, (int)ObjectInserting.DragLen, false); }
+      set { TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, true, (int)ObjectInserting.DragLen, value); }
     }
 
     [Browsable(true)]
@@ -1241,9 +1237,8 @@ namespace RenviTra.IEvolution
     [RefreshProperties(RefreshProperties.All)]
     public bool EnableEditPolyline
     {
-      // The index 14 equals ObjectInserting.EditPolyLine.
-      get { return TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, false, 14, false); }
-      set { TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, true, 14, value); }
+      get { return TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, false, (int)ObjectInserting.EditPolyLine, false); }
+      set { TImageEnViewContainer.TImageEnVectMouseInteractVt(hview, true, (int)ObjectInserting.EditPolyLine, value); }
     }
 
     public double GetSelectionArea()
