@@ -584,8 +584,7 @@ namespace garnotro.Forms
                 string initialFileNameToWriteTo = FileUtils.ResolveDuplicateNumberedFileName($"{avConvertOptionsForm.GetOutputDirectory()}\\{outputFileName}", "-");
                 AVConvertForm avConvertForm = new AVConvertForm(new AVConvertJob(avConvertOption, currentFilePath, initialFileNameToWriteTo));
                 
-                var conversionResult = avConvertForm.ShowDialog(this);
-                if (conversionResult == DialogResult.Cancel)
+                if (avConvertForm.ShowDialog(this) == DialogResult.Cancel)
                 {
                     allowMssRatingOnClose = false;
                     XtraMessageBox.Show(Resources.strings.AVCancelMsg, Resources.strings.AVCancelTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -679,7 +678,7 @@ namespace garnotro.Forms
             }
         }
 
-        private void trackBarControl1_MouseMove(object sender, MouseEventArgs e)
+        private void volumeTrackBarControl_MouseMove(object sender, MouseEventArgs e)
         {
             if (volumeBarIsDown)
             {
@@ -689,12 +688,12 @@ namespace garnotro.Forms
             }
         }
 
-        private void trackBarControl1_MouseUp(object sender, MouseEventArgs e)
+        private void volumeTrackBarControl_MouseUp(object sender, MouseEventArgs e)
         {
             volumeBarIsDown = false;
         }
 
-        private void trackBarControl1_MouseDown(object sender, MouseEventArgs e)
+        private void volumeTrackBarControl_MouseDown(object sender, MouseEventArgs e)
         {
             volumeBarIsDown = true;
         }
@@ -1212,9 +1211,9 @@ namespace garnotro.Forms
             this.volumeTrackBarControl.TabIndex = 8;
             this.volumeTrackBarControl.Value = 100;
             this.volumeTrackBarControl.EditValueChanged += new System.EventHandler(this.volumeTrackBarControl_EditValueChanged);
-            this.volumeTrackBarControl.MouseDown += new System.Windows.Forms.MouseEventHandler(this.trackBarControl1_MouseDown);
-            this.volumeTrackBarControl.MouseMove += new System.Windows.Forms.MouseEventHandler(this.trackBarControl1_MouseMove);
-            this.volumeTrackBarControl.MouseUp += new System.Windows.Forms.MouseEventHandler(this.trackBarControl1_MouseUp);
+            this.volumeTrackBarControl.MouseDown += new System.Windows.Forms.MouseEventHandler(this.volumeTrackBarControl_MouseDown);
+            this.volumeTrackBarControl.MouseMove += new System.Windows.Forms.MouseEventHandler(this.volumeTrackBarControl_MouseMove);
+            this.volumeTrackBarControl.MouseUp += new System.Windows.Forms.MouseEventHandler(this.volumeTrackBarControl_MouseUp);
             // 
             // pictureEdit1
             // 

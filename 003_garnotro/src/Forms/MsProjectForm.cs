@@ -320,9 +320,9 @@ namespace garnotro.Forms
             }
         }
 
-        private void popLoadError(string type)
+        private void popLoadError(string itemName)
         {
-            XtraMessageBox.Show(strings.MsProjectErrorLoadingData + " (" + type + ")", strings.Error, MessageBoxButtons.OK,
+            XtraMessageBox.Show(strings.MsProjectErrorLoadingData + " (" + itemName + ")", strings.Error, MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
         }
 
@@ -535,16 +535,16 @@ namespace garnotro.Forms
             {
                 // The dialog filter is a chain of description|pattern pairs. Only the first pair
                 // has no leading "|", so JPEG stays first and is the default entry.
-                var jpEGfilter = FileType.jpg.Type + " (*." + FileType.jpg.Extension + ")|*." + FileType.jpg.Extension;
+                var jpegFilter = FileType.jpg.Type + " (*." + FileType.jpg.Extension + ")|*." + FileType.jpg.Extension;
                 var pngFilter = "|" + FileType.png.Type + " (*." + FileType.png.Extension + ")|*." + FileType.png.Extension;
                 var gifFilter = "|" + FileType.gif.Type + " (*." + FileType.gif.Extension + ")|*." + FileType.gif.Extension;
-                var tiFfilter = "|" + FileType.tiff.Type + " (*." + FileType.tiff.Extension + ")|*." + FileType.tiff.Extension;
-                var bmPfilter = "|" + FileType.bmp.Type + " (*." + FileType.bmp.Extension + ")|*." + FileType.bmp.Extension;
+                var tiffFilter = "|" + FileType.tiff.Type + " (*." + FileType.tiff.Extension + ")|*." + FileType.tiff.Extension;
+                var bmpFilter = "|" + FileType.bmp.Type + " (*." + FileType.bmp.Extension + ")|*." + FileType.bmp.Extension;
                 var tgaFilter = "|" + FileType.tga.Type + " (*." + FileType.tga.Extension + ")|*." + FileType.tga.Extension;
                 var jp2Filter = "|" + FileType.jp2.Type + " (*." + FileType.jp2.Extension + ")|*." + FileType.jp2.Extension;
-                var pdFfilter = "|" + FileType.pdf.Type + " (*." + FileType.pdf.Extension + ")|*." + FileType.pdf.Extension;
+                var pdfFilter = "|" + FileType.pdf.Type + " (*." + FileType.pdf.Extension + ")|*." + FileType.pdf.Extension;
 
-                var filter = jpEGfilter + pngFilter + gifFilter + tiFfilter + bmPfilter + tgaFilter + jp2Filter + pdFfilter;
+                var filter = jpegFilter + pngFilter + gifFilter + tiffFilter + bmpFilter + tgaFilter + jp2Filter + pdfFilter;
                 // The suggested name combines the plan name and the tab caption, for example "plan
                 // - Gantt".
                 string defaultFilename = FileUtils.GetFileNameWithoutExtension(currentFilePath) + " - " + curPage.Text;

@@ -427,8 +427,7 @@ namespace garnotro.Forms
         // save button
         private DialogResult AskSaveOverwrite()
         {
-            DialogResult dlgResult = XtraMessageBox.Show(Resources.strings.SaveOverwritePrompt.Replace("{0}", GetCurrentFileName()), Resources.strings.SaveChangesTitle, MessageBoxButtons.YesNoCancel);
-            return dlgResult;
+            return XtraMessageBox.Show(Resources.strings.SaveOverwritePrompt.Replace("{0}", GetCurrentFileName()), Resources.strings.SaveChangesTitle, MessageBoxButtons.YesNoCancel);
         }
 
         private bool DoSave()
@@ -549,8 +548,8 @@ namespace garnotro.Forms
                         // are we exporting to another format (rtf, html)
                         if (fileExt.Equals(".rtf"))
                         {
-                            bool out1 = plugin.ExportToRtf(savedlg.FileName);
-                            if(out1)
+                            bool exported = plugin.ExportToRtf(savedlg.FileName);
+                            if(exported)
                             {
                                 // An export leaves currentFilePath unchanged, so later plain saves
                                 // still write the original file; only the preselected filter
@@ -565,8 +564,8 @@ namespace garnotro.Forms
                         }
                         else if (fileExt.Equals(".html"))
                         {
-                            bool out1 = plugin.ExportToHtml(savedlg.FileName);
-                            if (out1)
+                            bool exported = plugin.ExportToHtml(savedlg.FileName);
+                            if (exported)
                             {
                                 lastSaveType = FileType.html;
                                 XtraMessageBox.Show(Resources.strings.SourceExportConfirmation.Replace("{0}", savedlg.FileName), Resources.strings.SourceExportConfirmationTitle, MessageBoxButtons.OK);
@@ -578,8 +577,8 @@ namespace garnotro.Forms
                         }
                         else // save with different name !
                         {
-                            bool out1 = plugin.Save(savedlg.FileName);
-                            if (out1)
+                            bool saved = plugin.Save(savedlg.FileName);
+                            if (saved)
                             {
                                 // A native Save As switches the document to the new path, so later
                                 // plain saves and file info use it; the overwrite flag is left as
@@ -777,14 +776,14 @@ namespace garnotro.Forms
 
             // The module list is copied to an array first because UnloadModule removes entries
             // from Modules, and enumerating the live collection while it shrinks would throw.
-            LoadedModule[] loadedPlugins = new LoadedModule[moduleManager1.Modules.Count];
+            LoadedModule[] loadedModules = new LoadedModule[moduleManager1.Modules.Count];
 
-            moduleManager1.Modules.CopyTo(loadedPlugins, 0);
-            foreach (var lPlugin in loadedPlugins)
+            moduleManager1.Modules.CopyTo(loadedModules, 0);
+            foreach (var loadedModule in loadedModules)
             {
-                if (lPlugin is LoadedUnmanagedModule)
+                if (loadedModule is LoadedUnmanagedModule)
                 {
-                    LoadedUnmanagedModule unmanagedModule = (lPlugin as LoadedUnmanagedModule);
+                    LoadedUnmanagedModule unmanagedModule = (loadedModule as LoadedUnmanagedModule);
                     // Each COM wrapper the module manager holds is released explicitly; the
                     // IsComObject check skips managed objects, for which FinalReleaseComObject
                     // would throw.
@@ -798,7 +797,7 @@ namespace garnotro.Forms
                         System.Runtime.InteropServices.Marshal.FinalReleaseComObject(unmanagedModule.UnmanagedModule);
                     }
 
-                    foreach (UnmanagedPluginDescriptor instance in lPlugin.Plugins)
+                    foreach (UnmanagedPluginDescriptor instance in loadedModule.Plugins)
                     {
                         if (instance.UnmanagedPluginDescriptor != null && System.Runtime.InteropServices.Marshal.IsComObject(instance.UnmanagedPluginDescriptor))
                         {
@@ -809,7 +808,7 @@ namespace garnotro.Forms
 
                 // Every module is unloaded, managed or not; only unmanaged ones get the COM
                 // release steps above.
-                moduleManager1.UnloadModule(lPlugin);
+                moduleManager1.UnloadModule(loadedModule);
             }
         }
 
