@@ -111,14 +111,14 @@ namespace garnotro.Forms
 			var fileInfoGroup = new FileInfoGroup(garnotro.Resources.strings.TextDocumentInformation);
 			var docProps = this.richEditControl1.Document.DocumentProperties;
 			// A placeholder shows for any metadata field that is null or empty.
-			var s = "--";
-			fileInfoGroup.AddItem(garnotro.Resources.strings.TextMetadataTitle, string.IsNullOrEmpty(docProps.Title) ? s : docProps.Title);
-			fileInfoGroup.AddItem(garnotro.Resources.strings.TextMetadataSubject, string.IsNullOrEmpty(docProps.Subject) ? s : docProps.Subject);
-			fileInfoGroup.AddItem(garnotro.Resources.strings.TextMetadataAuthor, string.IsNullOrEmpty(docProps.Creator) ? s : docProps.Creator);
-			fileInfoGroup.AddItem(garnotro.Resources.strings.TextMetadataLastModifiedBy, string.IsNullOrEmpty(docProps.LastModifiedBy) ? s : docProps.LastModifiedBy);
-			fileInfoGroup.AddItem(garnotro.Resources.strings.TextMetadataCategory, string.IsNullOrEmpty(docProps.Category) ? s : docProps.Category);
-			fileInfoGroup.AddItem(garnotro.Resources.strings.TextMetadataKeywords, string.IsNullOrEmpty(docProps.Keywords) ? s : docProps.Keywords);
-			fileInfoGroup.AddItem(garnotro.Resources.strings.TextMetadataComments, string.IsNullOrEmpty(docProps.Description) ? s : docProps.Description);
+			var noMetadataValue = "--";
+			fileInfoGroup.AddItem(garnotro.Resources.strings.TextMetadataTitle, string.IsNullOrEmpty(docProps.Title) ? noMetadataValue : docProps.Title);
+			fileInfoGroup.AddItem(garnotro.Resources.strings.TextMetadataSubject, string.IsNullOrEmpty(docProps.Subject) ? noMetadataValue : docProps.Subject);
+			fileInfoGroup.AddItem(garnotro.Resources.strings.TextMetadataAuthor, string.IsNullOrEmpty(docProps.Creator) ? noMetadataValue : docProps.Creator);
+			fileInfoGroup.AddItem(garnotro.Resources.strings.TextMetadataLastModifiedBy, string.IsNullOrEmpty(docProps.LastModifiedBy) ? noMetadataValue : docProps.LastModifiedBy);
+			fileInfoGroup.AddItem(garnotro.Resources.strings.TextMetadataCategory, string.IsNullOrEmpty(docProps.Category) ? noMetadataValue : docProps.Category);
+			fileInfoGroup.AddItem(garnotro.Resources.strings.TextMetadataKeywords, string.IsNullOrEmpty(docProps.Keywords) ? noMetadataValue : docProps.Keywords);
+			fileInfoGroup.AddItem(garnotro.Resources.strings.TextMetadataComments, string.IsNullOrEmpty(docProps.Description) ? noMetadataValue : docProps.Description);
 			fileInfo.AddSpecificFileInfoGroup(fileInfoGroup);
 		}
 
@@ -150,8 +150,8 @@ namespace garnotro.Forms
 			// Dictionary files are named after the parent culture, while the dictionary carries
 			// the exact culture. For example, de-AT looks for de.dic and de.aff but is tagged
 			// de-AT.
-			var dic_updated = spellDicDir + parentCultureCode + ".dic";
-			var aff_updated = spellDicDir + parentCultureCode + ".aff";
+			var cultureDicPath = spellDicDir + parentCultureCode + ".dic";
+			var cultureAffPath = spellDicDir + parentCultureCode + ".aff";
 
 			// English needs no culture-specific files. If none match, English still falls through
 			// to the bundled en-US dictionary below.
@@ -182,12 +182,12 @@ namespace garnotro.Forms
 					this.spellChecker1.Dictionaries.Add(hunSpellDic);
 				}
 			}
-			else if (FileUtils.FileExists(dic_updated) && FileUtils.FileExists(aff_updated))
+			else if (FileUtils.FileExists(cultureDicPath) && FileUtils.FileExists(cultureAffPath))
 			{
 				isCultureSpecificDicLoaded = true;
 				var hunSpellDic = new HunspellDictionary();
-				hunSpellDic.DictionaryPath = dic_updated;
-				hunSpellDic.GrammarPath = aff_updated;
+				hunSpellDic.DictionaryPath = cultureDicPath;
+				hunSpellDic.GrammarPath = cultureAffPath;
 				hunSpellDic.Culture = new CultureInfo(exactCultureCode);
 				hunSpellDic.Load();
 				this.spellChecker1.Dictionaries.Add(hunSpellDic);
@@ -295,9 +295,9 @@ namespace garnotro.Forms
 				{
 					format = DocumentFormat.PlainText;
 				}
-				DocumentFormat currentFormat = format;
+				DocumentFormat originalFormat = format;
 				// Empty Word and OpenDocument files are loaded as plain text because the rich
-				// loaders fail on zero bytes. currentFormat keeps the original format, so saving
+				// loaders fail on zero bytes. originalFormat keeps the original format, so saving
 				// still writes the file's real type. If the size check throws, the format is left
 				// unchanged.
 				try  // fallback to plain text for empty documents (save errors)
@@ -325,7 +325,7 @@ namespace garnotro.Forms
 				this.Text = this.GetCurrentFileName();
 				// Set this after loading so an empty file that was read as plain text still saves
 				// in its original format.
-				richEditControl1.Options.DocumentSaveOptions.CurrentFormat = currentFormat;
+				richEditControl1.Options.DocumentSaveOptions.CurrentFormat = originalFormat;
 				richEditControl1.Options.DocumentSaveOptions.CurrentFileName = filePath;
 
 				// Only Word formats get the compatibility prompt. For a converted wps file the
@@ -362,19 +362,17 @@ namespace garnotro.Forms
 				DialogResult dr = XtraMessageBox.Show(this, Resources.strings.SaveChangesBeforeClosingPrompt.Replace("{0}", this.GetCurrentFileName()), Resources.strings.SaveChangesTitle, MessageBoxButtons.YesNoCancel);
 				if (dr == DialogResult.Yes)
 				{
-					bool doSaveResult = false;
 					bool saveResult = false;
 					// DoSave only walks the user through the warnings; it writes nothing. A true
 					// result means the save may proceed. The actual write is done by clicking the
 					// save item.
-					doSaveResult = this.DoSave();
-					if (doSaveResult)
+					if (this.DoSave())
 					{
 						// Clear the flag before and after the click so it reflects only this save.
 						// The UnhandledException handler sets it if SaveDocument fails.
 						documentSaveError = false;
 						this.fileSaveItem1.PerformClick();
-						saveResult = (documentSaveError == false) ? true : false;
+						saveResult = !documentSaveError;
 						documentSaveError = false;
 					}
 					else
@@ -496,18 +494,17 @@ namespace garnotro.Forms
 
 		public bool DoSaveAs()
 		{
-			var st = lastSaveType;
 			// FilterIndex is 1-based and must follow the order of the Filter string below. For
 			// example, odt is the third entry, so it gets 3. docx is the default.
 			var defaultFilterIndex = 1;
-			if (st.Equals(FileType.doc)) defaultFilterIndex = 2;
-			if (st.Equals(FileType.odt)) defaultFilterIndex = 3;
-			if (st.Equals(FileType.rtf)) defaultFilterIndex = 4;
-			if (st.Equals(FileType.txt)) defaultFilterIndex = 5;
-			if (st.Equals(FileType.pdf)) defaultFilterIndex = 6;
-			if (st.Equals(FileType.epub)) defaultFilterIndex = 7;
-			if (st.Equals(FileType.mht)) defaultFilterIndex = 8;
-			if (st.Equals(FileType.html)) defaultFilterIndex = 9;
+			if (lastSaveType.Equals(FileType.doc)) defaultFilterIndex = 2;
+			if (lastSaveType.Equals(FileType.odt)) defaultFilterIndex = 3;
+			if (lastSaveType.Equals(FileType.rtf)) defaultFilterIndex = 4;
+			if (lastSaveType.Equals(FileType.txt)) defaultFilterIndex = 5;
+			if (lastSaveType.Equals(FileType.pdf)) defaultFilterIndex = 6;
+			if (lastSaveType.Equals(FileType.epub)) defaultFilterIndex = 7;
+			if (lastSaveType.Equals(FileType.mht)) defaultFilterIndex = 8;
+			if (lastSaveType.Equals(FileType.html)) defaultFilterIndex = 9;
 			// The first Save As suggests the current name without its extension. Later dialogs
 			// reuse the last chosen path.
 			if (lastSaveFilename.Equals("")) lastSaveFilename = GetCurrentFilenameWithoutExtension();
@@ -680,8 +677,7 @@ namespace garnotro.Forms
 				{
 					if (showSaveOverwriteWarning)
 					{
-						bool overwrite = AskSaveOverwrite();
-						if (overwrite)
+						if (AskSaveOverwrite())
 						{
 							showSaveOverwriteWarning = false;
 							return true;
@@ -696,8 +692,7 @@ namespace garnotro.Forms
 			{
 				if (showSaveOverwriteWarning)
 				{
-					bool overwrite = AskSaveOverwrite();
-					if (overwrite)
+					if (AskSaveOverwrite())
 					{
 						showSaveOverwriteWarning = false;
 						return true;

@@ -18,8 +18,8 @@ namespace garnotro.Forms
         private bool documentSaveInProgress;
         private bool allowMssRatingOnClose;
         private bool oldTableDesignRibbonPageState;
-        private bool oldChartsDesignRibbonPage;
-        private bool oldPivotTableAnalyzeRibbonPage1;
+        private bool oldChartsDesignRibbonPageState;
+        private bool oldPivotTableAnalyzeRibbonPageState;
         private DevExpress.XtraLayout.LayoutControl layoutControl;
         private garnotro.Controls.FileInfoControl fileInfoControl;
         private System.WeakReference<IFileOpenedCallbacks> fileOpenCallbacksWeakReference;

@@ -136,14 +136,12 @@ namespace garnotro.Forms
                     MessageBoxButtons.YesNoCancel);
                 if (result == DialogResult.Yes)
                 {
-                    bool saveCallbackRes = false;
                     bool ok = false;
                     // DoSave returns true only when the user agrees to write to the current file.
                     // Then the ribbon Save button runs the control's own save, and any error
                     // reported through the unhandled-exception handler turns the result into
                     // false.
-                    saveCallbackRes = DoSave();
-                    if (saveCallbackRes)
+                    if (DoSave())
                     {
                         // The save error flag is cleared both before and after clicking Save. Only
                         // an error raised during this click decides the result, and none carries
@@ -482,27 +480,27 @@ namespace garnotro.Forms
                 {
                     // Any extension other than pdf, html, txt, csv or xls is saved as OpenXml
                     // (xlsx). Only this branch makes the new file the current document.
-                    DocumentFormat newType = DocumentFormat.OpenXml;
+                    DocumentFormat newFormat = DocumentFormat.OpenXml;
                     lastSaveType = FileType.xlsx;
 
                     if (fileExtension.Equals("." + FileType.xls.Extension))
                     {
-                        newType = DocumentFormat.Xls;
+                        newFormat = DocumentFormat.Xls;
                         lastSaveType = FileType.xls;
                     }
                     else
                     {
-                        newType = DocumentFormat.OpenXml;
+                        newFormat = DocumentFormat.OpenXml;
                         lastSaveType = FileType.xlsx;
                     }
 
-                    if (!saveDocument(dlg.FileName, newType))
+                    if (!saveDocument(dlg.FileName, newFormat))
                     {
                         dlg.Dispose();
                         return false;
                     }
                     currentFilePath = dlg.FileName;
-                    oldFormat = newType;
+                    oldFormat = newFormat;
                     // To avoid prompts asking whether the user should overwrite the file that was just saved
                     showSaveOverwriteWarning = false;
                     showExcelCompatibilityWarning = false;
@@ -681,8 +679,8 @@ namespace garnotro.Forms
                 // hidden-to-visible change is caught.
                 oldTableDesignRibbonPageState = newTableDesignRibbonPageState;
 
-                bool newChartsDesignRibbonPage = chartsDesignRibbonPage1.Visible;
-                if (newChartsDesignRibbonPage && (newChartsDesignRibbonPage != oldChartsDesignRibbonPage))
+                bool newChartsDesignRibbonPageState = chartsDesignRibbonPage1.Visible;
+                if (newChartsDesignRibbonPageState && (newChartsDesignRibbonPageState != oldChartsDesignRibbonPageState))
                 {
                     if (parentRibbon != null)
                     {
@@ -693,10 +691,10 @@ namespace garnotro.Forms
                         ribbonControl1.SelectPage(chartsDesignRibbonPage1);
                     }
                 }
-                oldChartsDesignRibbonPage = newChartsDesignRibbonPage;
+                oldChartsDesignRibbonPageState = newChartsDesignRibbonPageState;
 
-                bool newPivotTableAnalyzeRibbonPage1 = pivotTableAnalyzeRibbonPage1.Visible;
-                if (newPivotTableAnalyzeRibbonPage1 && (newPivotTableAnalyzeRibbonPage1 != oldPivotTableAnalyzeRibbonPage1))
+                bool newPivotTableAnalyzeRibbonPageState = pivotTableAnalyzeRibbonPage1.Visible;
+                if (newPivotTableAnalyzeRibbonPageState && (newPivotTableAnalyzeRibbonPageState != oldPivotTableAnalyzeRibbonPageState))
                 {
                     if (parentRibbon != null)
                     {
@@ -707,7 +705,7 @@ namespace garnotro.Forms
                         ribbonControl1.SelectPage(pivotTableAnalyzeRibbonPage1);
                     }
                 }
-                oldPivotTableAnalyzeRibbonPage1 = newPivotTableAnalyzeRibbonPage1;
+                oldPivotTableAnalyzeRibbonPageState = newPivotTableAnalyzeRibbonPageState;
             }));
         }
 

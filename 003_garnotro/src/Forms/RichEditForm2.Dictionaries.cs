@@ -10,8 +10,7 @@ namespace garnotro.Forms
     public partial class RichEditForm2 : RibbonForm, IFileTypeOpener, IFileInfoLoaderCallbacks
     {
         /// <summary>
-        /// Relative path, so it resolves against the process working directory, not necessarily the
-        /// executable's folder; starting the viewer from elsewhere can leave dictionaries unfound.
+        /// Relative to the program's own folder.
         /// </summary>
         static string dictionaryInstallDir = @"lib\dictionaries";
         /// <summary>

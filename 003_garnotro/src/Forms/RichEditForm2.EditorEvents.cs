@@ -137,7 +137,7 @@ namespace garnotro.Forms
             // the total page count
             if(richEdit.DocumentLayout.IsDocumentFormattingCompleted) {
                 // Get the current printLayout page index where the caret is located
-                var currentPageIndex = ((PageBasedRichEditView)richEdit.Views.PrintLayoutView).CurrentPageIndex;
+                var currentPageIndex = richEdit.Views.PrintLayoutView.CurrentPageIndex;
                 // The page index is zero-based, so one is added for display.
                 barStaticItem1.Caption = String.Format(strings.TextStatusBarPage, currentPageIndex + 1, GetPageCount(richEditControl1));
 
@@ -172,11 +172,10 @@ namespace garnotro.Forms
         private int GetWordCount(RichEditControl richEdit) {
             // Any failure while iterating the document is swallowed and reported as zero words.
             try {
-                DocumentIterator iterator;
-                iterator = new DocumentIterator(richEdit.Document, true);
+                DocumentIterator iterator = new DocumentIterator(richEdit.Document, true);
 
                 // Create and pass a document visitor to the iterator
-                StaticsticsVisitor visitor = new StaticsticsVisitor();
+                StatisticsVisitor visitor = new StatisticsVisitor();
                 while(iterator.MoveNext()) {
                     iterator.Current.Accept(visitor);
                 }

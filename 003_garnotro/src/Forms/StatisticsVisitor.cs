@@ -4,7 +4,7 @@ using DevExpress.XtraRichEdit.API.Native;
 namespace garnotro.Forms
 {
     /// <summary>Counts the words (runs of non-blank characters) of the text it visits.</summary>
-    public class StaticsticsVisitor : DocumentVisitorBase
+    public class StatisticsVisitor : DocumentVisitorBase
     {
         public int WordCount { get; private set; }
 
