@@ -92,13 +92,13 @@ namespace garnotro.Helper
 
             // Composite keys let one field compare the extension with the detected type, e.g.
             // "txt:pdf", and "txt:pdf:false" for a failed open.
-            string e_t = extensionWithoutDot + ":" + metaType;
-            string e_t_o = e_t + ":" + openStr;
+            string extensionType = extensionWithoutDot + ":" + metaType;
+            string extensionTypeOpen = extensionType + ":" + openStr;
 
             return new Dictionary<string, object>() {
                 { "extension", extensionWithoutDot },
-                { "extension_type", e_t },
-                { "extension_type_open", e_t_o },
+                { "extension_type", extensionType },
+                { "extension_type_open", extensionTypeOpen },
                 { "app_version", appVersion },
                 { "os_version", osVersion },
                 { "arch",AppUtils.WindowsArchitecture },

@@ -34,7 +34,7 @@ namespace garnotro.Forms.Batch
 
         ListBox inputList, resultsList;
         CheckedListBox typeFilterList;
-        CheckEdit includeSubfoldersCheck, matchSignatureCheck, jpegLzwCheck, enlargeCheck, preserveStructureCheck, overwriteCheck, renameCheck;
+        CheckEdit includeSubfoldersCheck, matchSignatureCheck, lzwCheck, enlargeCheck, preserveStructureCheck, overwriteCheck, renameCheck;
         ComboBoxEdit categoryBox, textTargetBox, spreadsheetTargetBox, imageFormatBox, rotateBox, resizeBox, audioTargetBox, videoTargetBox, emailTargetBox, emailBodyBox;
         NumericUpDown jpegQualityEdit, resizeWidthEdit, resizeHeightEdit;
         XtraTabControl targetTabs;
@@ -93,7 +93,7 @@ namespace garnotro.Forms.Batch
             var io = o.ImageOptions;
             Select(imageFormatBox, io.ConvertTo);
             jpegQualityEdit.Value = Math.Max(1, Math.Min(100, io.JpegQuality));
-            jpegLzwCheck.Checked = io.ImageLzwCompression;
+            lzwCheck.Checked = io.ImageLzwCompression;
             rotateBox.SelectedIndex = (int)io.ImageRotate;
             resizeBox.SelectedIndex = (int)io.IrOption;
             var (width, height, enlarge) =
@@ -132,7 +132,7 @@ namespace garnotro.Forms.Batch
             var io = o.ImageOptions;
             io.ConvertTo = SelectedId(imageFormatBox);
             io.JpegQuality = (int)jpegQualityEdit.Value;
-            io.ImageLzwCompression = jpegLzwCheck.Checked;
+            io.ImageLzwCompression = lzwCheck.Checked;
             io.ImageRotate = (ImageRotateOption)rotateBox.SelectedIndex;
             int width = (int)resizeWidthEdit.Value, height = (int)resizeHeightEdit.Value;
             switch (io.IrOption = (ImageResizeOption)resizeBox.SelectedIndex)
@@ -350,7 +350,7 @@ namespace garnotro.Forms.Batch
             includeSubfoldersCheck = Add(inputGroup, new CheckEdit(), 8, 240, 300, 20, strings.BatchIncludeSubfolders, "includeSubfoldersCheck");
 
             var fromGroup = Add(this, new GroupControl(), 396, 8, 376, 268, strings.BatchConvertFrom);
-            categoryBox = Combo(fromGroup, 8, 20, 360, "categoryBox", categories.Select(c => (object)c.ToString()));
+            categoryBox = Combo(fromGroup, 8, 20, 360, "categoryBox", categories.Select(c => c.ToString()));
             categoryBox.SelectedIndexChanged += (s, e) => { if (shownCategory >= 0) ShowCategory(); };
             typeFilterList = Add(fromGroup, new CheckedListBox { CheckOnClick = true }, 8, 48, 360, 186, null, "typeFilterList");
             matchSignatureCheck = Add(fromGroup, new CheckEdit(), 8, 240, 360, 20, strings.BatchMatchSignature, "matchSignatureCheck");
@@ -385,7 +385,7 @@ namespace garnotro.Forms.Batch
             imageFormatBox = Combo(imagePage, 120, 6, 240, "imageFormatBox", Types(BatchWorker.ImageTargets));
             Label(imagePage, 6, 37, strings.BatchJpegQuality);
             jpegQualityEdit = Number(imagePage, 120, 34, "jpegQualityEdit", 100);
-            jpegLzwCheck = Add(imagePage, new CheckEdit(), 200, 34, 160, 20, strings.BatchLzwCompression, "lzwCheck");
+            lzwCheck = Add(imagePage, new CheckEdit(), 200, 34, 160, 20, strings.BatchLzwCompression, "lzwCheck");
             Label(imagePage, 6, 65, strings.BatchRotate);
             rotateBox = Combo(imagePage, 120, 62, 240, "rotateBox", new object[] { strings.PdfSaveOptionsNone, "90°", "180°", "270°" });
             Label(imagePage, 6, 93, strings.BatchResize);
