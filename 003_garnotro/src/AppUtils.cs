@@ -132,17 +132,15 @@ namespace garnotro
             {
                 get
                 {
-                    StringBuilder result = new StringBuilder("unknown");
                     try
                     {
-                        StringBuilder sb = new StringBuilder();
                         // Returns only "64" or "32", with no "x" prefix. "unknown" is returned
                         // only if the check throws.
-                        return (Environment.Is64BitOperatingSystem) ? sb.Append(64).ToString() : sb.Append(32).ToString();
+                        return (Environment.Is64BitOperatingSystem) ? "64" : "32";
                     }
                     catch (Exception ex)
                     {
-                        return result.ToString();
+                        return "unknown";
                     }
                 }
             }

@@ -14,12 +14,12 @@ namespace garnotro
             /// </summary>
             public static int GetScaledDpiValue(float nonDpiValue)
             {
-                return (int)Math.Round(Convert.ToDouble((nonDpiValue * Globals.Dpi) / 96d));
+                return (int)Math.Round((nonDpiValue * Globals.Dpi) / 96d);
             }
 
             public static int GetNonScaledDpiValue(float dpiValue)
             {
-                return (int)Math.Round(Convert.ToDouble((dpiValue * 96d) / Globals.Dpi));
+                return (int)Math.Round((dpiValue * 96d) / Globals.Dpi);
             }
             #endregion
         }

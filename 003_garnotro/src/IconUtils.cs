@@ -20,27 +20,26 @@ namespace garnotro
 
             #region Public API
             /// <summary>
-            /// The int passed on is the SHIL image list index: 4 is jumbo 256x256, 2 is extra large
-            /// 48x48, 0 is large 32x32 and 1 is small 16x16.
+            /// The int passed on is the SHIL image list index.
             /// </summary>
             public static Image Get256Icon(string filePath)
             {
-                return getIconImage(filePath, 4);
+                return getIconImage(filePath, Shell32.SHIL_JUMBO);
             }
 
             public static Image Get48Icon(string filePath)
             {
-                return getIconImage(filePath, 2);
+                return getIconImage(filePath, Shell32.SHIL_EXTRALARGE);
             }
 
             public static Image Get32Icon(string filePath)
             {
-                return getIconImage(filePath, 0);
+                return getIconImage(filePath, Shell32.SHIL_LARGE);
             }
 
             public static Image Get16Icon(string filePath)
             {
-                return getIconImage(filePath, 1);
+                return getIconImage(filePath, Shell32.SHIL_SMALL);
             }
 
             /// <summary>

@@ -509,7 +509,7 @@ namespace garnotro.Util
             return proposedFilePath + ext;
         }
 
-        public static string ResolveDuplicatDirectory(string baseDirectory, string desiredName)
+        public static string ResolveDuplicateDirectory(string baseDirectory, string desiredName)
         {
             string proposedName = baseDirectory + "\\" + desiredName;
             int i = 1;
@@ -567,17 +567,17 @@ namespace garnotro.Util
         {
             string desktopPath = GetDesktopSpecialFolder();
 
-            int max = 0;
+            int attempts = 0;
             // The name has minute resolution. Within the same minute a taken name gets the next
             // number, " (1)", " (2)" and so on; after 1000 taken names false is returned.
             string time = DateTime.Now.ToString("yyyy-MM-dd-HHmm");
             newFolderPath = desktopPath + "\\" + folderPrefix + " " + time;
-            while (DirectoryExists(newFolderPath) && max < 1000)
+            while (DirectoryExists(newFolderPath) && attempts < 1000)
             {
-                newFolderPath = desktopPath + "\\" + folderPrefix + " " + time + " (" + (max + 1) + ")";
-                max++;
+                newFolderPath = desktopPath + "\\" + folderPrefix + " " + time + " (" + (attempts + 1) + ")";
+                attempts++;
             }
-            if (max == 1000)
+            if (attempts == 1000)
             {
                 return false;
             }
@@ -590,11 +590,11 @@ namespace garnotro.Util
             return info.Length;
         }
 
-        public static string GetPrintableFileSize(ulong i)
+        public static string GetPrintableFileSize(ulong bytes)
         {
             // Values above long.MaxValue turn negative here and fall through to the bytes branch,
             // while the shifts below still act on the unsigned value.
-            long lsize = (long)i;
+            long lsize = (long)bytes;
             string unitAbbreviation;
             double unitizedSize;
             int precision = 2;
@@ -606,42 +606,42 @@ namespace garnotro.Util
                 // by 1024 below finishes the scaling and keeps the fraction. For example, 1536 MB
                 // is 1610612736 bytes. Shifting right by 20 gives 1536, and 1536 / 1024 = 1.5,
                 // printed as "1.5 GB".
-                unitizedSize = i >> 50;
+                unitizedSize = bytes >> 50;
             }
             else if (lsize >= 1125899906842624)
             {
                 unitAbbreviation = "PB";
-                unitizedSize = i >> 40;
+                unitizedSize = bytes >> 40;
             }
             else if (lsize >= 1099511627776)
             {
                 unitAbbreviation = "TB";
-                unitizedSize = i >> 30;
+                unitizedSize = bytes >> 30;
             }
             else if (lsize >= 1073741824)
             {
                 unitAbbreviation = "GB";
-                unitizedSize = i >> 20;
+                unitizedSize = bytes >> 20;
             }
             else if (lsize >= 1048576)
             {
                 unitAbbreviation = "MB";
-                unitizedSize = i >> 10;
+                unitizedSize = bytes >> 10;
             }
             else if (lsize >= 1024)
             {
                 unitAbbreviation = "KB";
-                unitizedSize = i;
+                unitizedSize = bytes;
 
                 // Only KB values get a reduced precision. Above 100 KB the value is rounded to a
                 // whole number, and above 10 KB one decimal is kept. For example, 153600 bytes
                 // prints as "150 KB", and 15872 bytes prints as "15.5 KB". Every other unit keeps
                 // up to two decimals.
-                if (i > 102400)
+                if (bytes > 102400)
                 {
                     precision = 0;
                 }
-                else if (i > 10240) //above 10kb
+                else if (bytes > 10240) //above 10kb
                 {
                     precision = 1;
                 }
@@ -650,10 +650,10 @@ namespace garnotro.Util
             {
                 // Below 1024 the raw byte count is printed with the localized bytes word and is
                 // never divided.
-                return i.ToString("0 " + strings.MetadataBytes);
+                return bytes.ToString("0 " + strings.MetadataBytes);
             }
             // divide by 1024 to get fractional value
-            unitizedSize = unitizedSize / (double)1024;
+            unitizedSize = unitizedSize / 1024;
             // return formatted number with suffix
             if (precision == 0)
             {
@@ -744,9 +744,9 @@ namespace garnotro.Util
             string cacheDirectory;
             if (cacheDir == null) cacheDirectory = GetTempCacheDirectory();
             else cacheDirectory = cacheDir;
-            // This cutoff is one day before now, not a month. Files and folders last accessed
-            // before it are deleted.
-            DateTime lastMonth = DateTime.Now.AddDays(-1);
+            // This cutoff is one day before now. Files and folders last accessed before it are
+            // deleted.
+            DateTime cutoff = DateTime.Now.AddDays(-1);
             try
             {
                 // Files are cleared first, in every level of the tree, so that the folder pass
@@ -756,7 +756,7 @@ namespace garnotro.Util
                 {
                     FileInfo fileInfo = new System.IO.FileInfo(file);
 
-                    if (fileInfo.LastAccessTime < lastMonth)
+                    if (fileInfo.LastAccessTime < cutoff)
                     {
                         try { fileInfo.Delete(); } catch (Exception ex) { }
                     }
@@ -769,7 +769,7 @@ namespace garnotro.Util
                 foreach (var subDir in System.IO.Directory.EnumerateDirectories(cacheDirectory))
                 {
                     DirectoryInfo dirInfo = new System.IO.DirectoryInfo(subDir);
-                    if (dirInfo.LastAccessTime < lastMonth)
+                    if (dirInfo.LastAccessTime < cutoff)
                     {
                         // DirectoryInfo.Delete() with no argument removes only empty folders. A
                         // folder that still has contents throws, and that error is ignored, so the
@@ -846,7 +846,6 @@ namespace garnotro.Util
                 // Code page 65001 is UTF-8, so helper output is decoded as UTF-8 and not with the
                 // console code page.
                 p.StartInfo.StandardOutputEncoding = Encoding.GetEncoding(65001);
-                StringBuilder sb = new StringBuilder("");
                 p.Start();
                 // Only stdout is redirected and read. The lines are collected until the stream
                 // ends, then the process is waited for and disposed. If the start or a read
@@ -995,7 +994,7 @@ namespace garnotro.Util
             // shows the "Always use" checkbox. The dialog's result is not used.
             tagOPENINFO.oaifInFlags = tagOPEN_AS_INFO_FLAGS.OAIF_EXEC | tagOPEN_AS_INFO_FLAGS.OAIF_ALLOW_REGISTRATION;
 
-            int ret = SHOpenWithDialog(parentHandle, ref tagOPENINFO);
+            SHOpenWithDialog(parentHandle, ref tagOPENINFO);
 
         }
     }

@@ -77,9 +77,9 @@ namespace garnotro.Util
                 StringBuilder stringBuilder = new StringBuilder(e?.ToString());
                 // The details are capped at 1536 characters: 1533 characters plus "..." make
                 // exactly 1536. A null exception leaves the details empty.
-                string assemblyEx = stringBuilder?.Length > 1536 ? (stringBuilder.ToString().Substring(0, 1533).ToString() + "...") : (stringBuilder != null) ? stringBuilder.ToString() : null;
+                string exceptionDetails = stringBuilder?.Length > 1536 ? (stringBuilder.ToString().Substring(0, 1533) + "...") : (stringBuilder != null) ? stringBuilder.ToString() : null;
 
-                OkHelpDialog frm = new OkHelpDialog(garnotro.Resources.strings.Error, errorMsg + System.Environment.NewLine + System.Environment.NewLine + assemblyEx, needHelpMsg, garnotro.Helper.UrlHelper.GetTrackingUrl("https://vendor.example/rd/garnotro4/links.php?l=support_error"), false, false, true);
+                OkHelpDialog frm = new OkHelpDialog(garnotro.Resources.strings.Error, errorMsg + System.Environment.NewLine + System.Environment.NewLine + exceptionDetails, needHelpMsg, garnotro.Helper.UrlHelper.GetTrackingUrl("https://vendor.example/rd/garnotro4/links.php?l=support_error"), false, false, true);
                 frm.ShowDialog();
             }
             catch (Exception)
@@ -119,7 +119,7 @@ namespace garnotro.Util
                 using (System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient())
                 {
                     // The dictionary keys become the JSON property names the server receives.
-                    string jsonString = JsonConvert.SerializeObject(reportedException.nameValues).ToString();
+                    string jsonString = JsonConvert.SerializeObject(reportedException.nameValues);
                     System.Net.Http.StringContent content = new System.Net.Http.StringContent(jsonString, System.Text.Encoding.UTF8, "application/json");
 
                     httpClient.Timeout = TimeSpan.FromMilliseconds(timeoutMs);
@@ -273,8 +273,7 @@ namespace garnotro.Util
                         {
                             sb.Append(",");
                         }
-                        string fileExtensionWithoutDot = FileUtils.GetFileExtensionWithoutDot(recentDocument);
-                        sb.Append(fileExtensionWithoutDot);
+                        sb.Append(FileUtils.GetFileExtensionWithoutDot(recentDocument));
 
                         count++;
                     }
