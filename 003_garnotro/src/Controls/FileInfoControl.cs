@@ -175,56 +175,56 @@ namespace garnotro.Controls
             #region submenuIcon
             try
             {
-                SimpleButton test = new BorderlessButton();
+                SimpleButton menuButton = new BorderlessButton();
 
                 // The menu button sits at the right edge of the old container's width and is
                 // anchored right, so it follows later resizes.
-                test.Location = new Point(containerToReplace.Width - DpiUtils.GetScaledDpiValue(24), 0);
-                test.Size = new Size(DpiUtils.GetScaledDpiValue(24), DpiUtils.GetScaledDpiValue(32));
-                test.Anchor = AnchorStyles.Right | AnchorStyles.Top;
-                test.Appearance.BackColor = Color.Transparent;
+                menuButton.Location = new Point(containerToReplace.Width - DpiUtils.GetScaledDpiValue(24), 0);
+                menuButton.Size = new Size(DpiUtils.GetScaledDpiValue(24), DpiUtils.GetScaledDpiValue(32));
+                menuButton.Anchor = AnchorStyles.Right | AnchorStyles.Top;
+                menuButton.Appearance.BackColor = Color.Transparent;
                 
-                test.Appearance.BorderColor = Globals.BlueBackgroundLight;
-                test.Appearance.Options.UseBackColor = true;
-                test.AllowFocus = false;
-                test.LookAndFeel.Style = DevExpress.LookAndFeel.LookAndFeelStyle.UltraFlat;
-                test.LookAndFeel.UseDefaultLookAndFeel = false;
-                test.ShowFocusRectangle = DefaultBoolean.False;
+                menuButton.Appearance.BorderColor = Globals.BlueBackgroundLight;
+                menuButton.Appearance.Options.UseBackColor = true;
+                menuButton.AllowFocus = false;
+                menuButton.LookAndFeel.Style = DevExpress.LookAndFeel.LookAndFeelStyle.UltraFlat;
+                menuButton.LookAndFeel.UseDefaultLookAndFeel = false;
+                menuButton.ShowFocusRectangle = DefaultBoolean.False;
                 
-                test.TabStop = false;
-                test.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+                menuButton.TabStop = false;
+                menuButton.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
                 var assembly = System.Reflection.Assembly.GetExecutingAssembly();
 
-                test.ImageOptions.AllowGlyphSkinning = DefaultBoolean.True;
+                menuButton.ImageOptions.AllowGlyphSkinning = DefaultBoolean.True;
 
                 string streamFileName;
 
                 if(SkinHelper.CurrentSkinName() == "Dark")
                 {
-                    test.Appearance.ForeColor = Color.White;
+                    menuButton.Appearance.ForeColor = Color.White;
 
                     streamFileName = "garnotro.Resources.icons8-menu-vertical-white.svg";
                 }
                 else
                 {
-                    test.Appearance.ForeColor = Color.Black;
+                    menuButton.Appearance.ForeColor = Color.Black;
 
                     streamFileName = "garnotro.Resources.icons8-menu-vertical-black.svg";
                 }
 
                 var stream = assembly.GetManifestResourceStream(streamFileName);
 
-                test.ImageOptions.SvgImage = DevExpress.Utils.Svg.SvgImage.FromStream(stream);
-                test.ImageOptions.Location = ImageLocation.MiddleCenter;
-                test.ImageOptions.SvgImageSize = new Size(22, 22);
+                menuButton.ImageOptions.SvgImage = DevExpress.Utils.Svg.SvgImage.FromStream(stream);
+                menuButton.ImageOptions.Location = ImageLocation.MiddleCenter;
+                menuButton.ImageOptions.SvgImageSize = new Size(22, 22);
                 // The hover and press handlers only swap the background colour. The click opens
                 // the same popup menu as a right click.
-                test.Click += new EventHandler(this.menuButtonClicked);
-                test.MouseEnter += new EventHandler(menuButtonMouseEnter);
-                test.MouseLeave += new EventHandler(menuButtonMouseLeave);
-                test.MouseDown += new MouseEventHandler(menuButtonMouseDown);
-                test.MouseUp += new MouseEventHandler(menuButtonMouseUp);
-                scrollableControl.Controls.Add(test);
+                menuButton.Click += new EventHandler(this.menuButtonClicked);
+                menuButton.MouseEnter += new EventHandler(menuButtonMouseEnter);
+                menuButton.MouseLeave += new EventHandler(menuButtonMouseLeave);
+                menuButton.MouseDown += new MouseEventHandler(menuButtonMouseDown);
+                menuButton.MouseUp += new MouseEventHandler(menuButtonMouseUp);
+                scrollableControl.Controls.Add(menuButton);
             }
             catch (Exception ex)
             {
@@ -456,32 +456,31 @@ namespace garnotro.Controls
 
             if (hasExtension)
             {
-                SimpleButton button1 = new SimpleButton();
-                button1.AutoSize = false;
-                button1.Text = btnLabel;
-                button1.Width = DpiUtils.GetScaledDpiValue(134);
-                button1.Left = DpiUtils.GetScaledDpiValue(52);
-                button1.Height = DpiUtils.GetScaledDpiValue(27);
-                button1.Top = vloc;
+                SimpleButton fileInfoDotComButton = new SimpleButton();
+                fileInfoDotComButton.AutoSize = false;
+                fileInfoDotComButton.Text = btnLabel;
+                fileInfoDotComButton.Width = DpiUtils.GetScaledDpiValue(134);
+                fileInfoDotComButton.Left = DpiUtils.GetScaledDpiValue(52);
+                fileInfoDotComButton.Height = DpiUtils.GetScaledDpiValue(27);
+                fileInfoDotComButton.Top = vloc;
 
                 // urlDest is captured when the panel is built, so a later rebuild gets a new
                 // handler with its own URL.
-                button1.Click += delegate (System.Object o, System.EventArgs e)
+                fileInfoDotComButton.Click += delegate (System.Object o, System.EventArgs e)
                 {
-                    SimpleButton btn = (SimpleButton)o;
                     UrlHelper.OpenUrl(UrlHelper.GetTrackingUrl(urlDest));
                 };
 
-                c.Controls.Add(button1);
+                c.Controls.Add(fileInfoDotComButton);
                 // The button only grows to fit its caption. It never shrinks below the 134-pixel
                 // default.
-                Size size = button1.CalcBestSize();
-                if (size.Width > button1.Width)
+                Size size = fileInfoDotComButton.CalcBestSize();
+                if (size.Width > fileInfoDotComButton.Width)
                 {
-                    button1.Width = size.Width;
+                    fileInfoDotComButton.Width = size.Width;
                 }
 
-                vloc += button1.Height;
+                vloc += fileInfoDotComButton.Height;
             }
 
             // This empty label reserves space below the last element, so the scroll extent keeps a

@@ -81,7 +81,7 @@ namespace garnotro.Controls
             this.btnConvert.TabIndex = 30;
             this.btnConvert.TabStop = false;
             this.btnConvert.Text = "Convert Files";
-            this.btnConvert.Click += new System.EventHandler(this.simpleButton7_Click);
+            this.btnConvert.Click += new System.EventHandler(this.btnConvert_Click);
             // 
             // btnOpen
             // 
@@ -101,7 +101,7 @@ namespace garnotro.Controls
             this.btnOpen.TabIndex = 29;
             this.btnOpen.TabStop = false;
             this.btnOpen.Text = "Open a File";
-            this.btnOpen.Click += new System.EventHandler(this.simpleButton6_Click);
+            this.btnOpen.Click += new System.EventHandler(this.btnOpen_Click);
             // 
             // btnBrowse
             // 
@@ -121,7 +121,7 @@ namespace garnotro.Controls
             this.btnBrowse.TabIndex = 28;
             this.btnBrowse.TabStop = false;
             this.btnBrowse.Text = "Browse Files";
-            this.btnBrowse.Click += new System.EventHandler(this.simpleButton5_Click);
+            this.btnBrowse.Click += new System.EventHandler(this.btnBrowse_Click);
             // 
             // questionLabel
             // 
@@ -190,7 +190,7 @@ namespace garnotro.Controls
             this.helpPictureEdit.Properties.SizeMode = DevExpress.XtraEditors.Controls.PictureSizeMode.Zoom;
             this.helpPictureEdit.Size = new System.Drawing.Size(19, 19);
             this.helpPictureEdit.TabIndex = 39;
-            this.helpPictureEdit.Click += new System.EventHandler(this.infoPictureEdit_Click);
+            this.helpPictureEdit.Click += new System.EventHandler(this.helpPictureEdit_Click);
             // 
             // HomeControl2
             // 

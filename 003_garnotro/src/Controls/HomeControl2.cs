@@ -106,21 +106,20 @@ namespace garnotro.Controls
             {
                 // Resource names must match the embedded resource path exactly; a missing name
                 // gives a null stream and lands in the catch.
-                string p = @"garnotro.Resources.welcome-browse.svg";
-                SvgImage mySvgImage;
-                using (System.IO.Stream stream = assembly.GetManifestResourceStream(p))
-                    mySvgImage = SvgImage.FromStream(stream);
+                SvgImage browseSvgImage;
+                using (System.IO.Stream stream = assembly.GetManifestResourceStream(@"garnotro.Resources.welcome-browse.svg"))
+                    browseSvgImage = SvgImage.FromStream(stream);
                 // Clone runs UpdateStyle on each element, so the skin colour is baked into the
                 // copy and the loaded image stays unchanged.
-                btnBrowse.ImageOptions.SvgImage = mySvgImage.Clone(UpdateStyle);
-                SvgImage mySvgImage2;
+                btnBrowse.ImageOptions.SvgImage = browseSvgImage.Clone(UpdateStyle);
+                SvgImage openSvgImage;
                 using (System.IO.Stream stream = assembly.GetManifestResourceStream(@"garnotro.Resources.welcome-open.svg"))
-                    mySvgImage2 = SvgImage.FromStream(stream);
-                btnOpen.ImageOptions.SvgImage = mySvgImage2.Clone(UpdateStyle);
-                SvgImage mySvgImage3;
+                    openSvgImage = SvgImage.FromStream(stream);
+                btnOpen.ImageOptions.SvgImage = openSvgImage.Clone(UpdateStyle);
+                SvgImage convertSvgImage;
                 using (System.IO.Stream stream = assembly.GetManifestResourceStream(@"garnotro.Resources.welcome-convert.svg"))
-                    mySvgImage3 = SvgImage.FromStream(stream);
-                btnConvert.ImageOptions.SvgImage = mySvgImage3.Clone(UpdateStyle);
+                    convertSvgImage = SvgImage.FromStream(stream);
+                btnConvert.ImageOptions.SvgImage = convertSvgImage.Clone(UpdateStyle);
             }
             catch (Exception ex)
             {
@@ -185,7 +184,7 @@ namespace garnotro.Controls
             updateSkinSettings();
         }
 
-        private void simpleButton5_Click(object sender, EventArgs e)
+        private void btnBrowse_Click(object sender, EventArgs e)
         {
             if (homeOperationsWeakReference != null && homeOperationsWeakReference.TryGetTarget(out IHomeOperations target))
             {
@@ -194,7 +193,7 @@ namespace garnotro.Controls
 
         }
 
-        private void simpleButton6_Click(object sender, EventArgs e)
+        private void btnOpen_Click(object sender, EventArgs e)
         {
             if (homeOperationsWeakReference != null && homeOperationsWeakReference.TryGetTarget(out IHomeOperations target))
             {
@@ -202,7 +201,7 @@ namespace garnotro.Controls
             }
         }
 
-        private void simpleButton7_Click(object sender, EventArgs e)
+        private void btnConvert_Click(object sender, EventArgs e)
         {
             if (homeOperationsWeakReference != null && homeOperationsWeakReference.TryGetTarget(out IHomeOperations target))
             {
@@ -245,7 +244,7 @@ namespace garnotro.Controls
 
 
 
-        private void infoPictureEdit_Click(object sender, EventArgs e)
+        private void helpPictureEdit_Click(object sender, EventArgs e)
         {
             if (homeOperationsWeakReference != null && homeOperationsWeakReference.TryGetTarget(out IHomeOperations target))
             {

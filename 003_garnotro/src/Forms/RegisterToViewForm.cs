@@ -55,9 +55,9 @@ namespace garnotro.Forms
 
             // The helper wraps the scrollable content in a layout with the file info panel beside
             // it; both parts are kept for toggling and refreshing.
-            var p = FileInfoHelper.CreateLayoutControl(this, xtraScrollableControl1, true);
-            layoutControl = p.Item1;
-            fileInfoControl = p.Item2;
+            var layoutParts = FileInfoHelper.CreateLayoutControl(this, xtraScrollableControl1, true);
+            layoutControl = layoutParts.Item1;
+            fileInfoControl = layoutParts.Item2;
 
             // Reapplies colors and icon whenever the global skin changes, since the banner colors
             // are set by hand and would not follow the skin.
