@@ -4,7 +4,6 @@ using System.Reflection;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.Devices;
 using System.Runtime.InteropServices;
-using System.Text;
 
 namespace garnotro
 {
